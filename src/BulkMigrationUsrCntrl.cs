@@ -16,7 +16,6 @@ using System.Collections.Generic;
 using System.Runtime.Serialization.Formatters.Binary;
 using PrinoVex;
 using PrinoVex.MailMigration;
-using PrinoVex.IBM.Domino;
 using PrinoVex.Gadgets;
 using log4net;
 using log4net.Config;

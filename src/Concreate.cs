@@ -1,9 +1,7 @@
 using System;
 
 using log4net;
-using MigrationSDK;
 using PrinoVex.MailMigration;
-using PrinoVex.MailMigration.Extended;
 
 namespace PrinoVex.MailMigration
 {

@@ -5,10 +5,8 @@ using System.Resources;
 
 
 using log4net;
-using MigrationSDK;
 using Domino;
 using PrinoVex.MailMigration;
-using PrinoVex.MailMigration.Extended;
 
 namespace PrinoVex.MailMigration
 {

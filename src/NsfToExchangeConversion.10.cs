@@ -316,7 +316,7 @@ namespace PrinoVex.MailMigration {
                     {
                         // For a top-level folder, createFolders is tried first, and Folders.Add is
                         // used only if it returns null.
-                        m_objDestFolder = createFolders(m_objExchMailBox.IPMRootFolder, FldrName, Redemption.rdoDefaultFolders.olFolderInbox);
+                        m_objDestFolder = createFolders(m_objExchMailBox.IPMRootFolder, FldrName, (int)Redemption.rdoDefaultFolders.olFolderInbox);
                         if (m_objDestFolder == null)
                         {
                             m_objDestFolder = m_objExchMailBox.IPMRootFolder.Folders.Add(FldrName, Redemption.rdoDefaultFolders.olFolderInbox);
@@ -336,7 +336,7 @@ namespace PrinoVex.MailMigration {
                         // For a nested folder the full path is handed to createFolders. If that
                         // returns null, m_objDestFolder stays null and the following item creation
                         // fails.
-                        m_objDestFolder = createFolders(m_objExchMailBox.IPMRootFolder, strFldrPath, Redemption.rdoDefaultFolders.olFolderInbox);
+                        m_objDestFolder = createFolders(m_objExchMailBox.IPMRootFolder, strFldrPath, (int)Redemption.rdoDefaultFolders.olFolderInbox);
 
                     }
                 }
@@ -679,7 +679,7 @@ namespace PrinoVex.MailMigration {
                     FldrName = "Tasks";
                 }
                 //Check whether inside parent folder
-                m_objDestFolder = createFolders(m_objExchMailBox.IPMRootFolder, FldrName, Redemption.rdoDefaultFolders.olFolderTasks);
+                m_objDestFolder = createFolders(m_objExchMailBox.IPMRootFolder, FldrName, (int)Redemption.rdoDefaultFolders.olFolderTasks);
                 if (m_objDestFolder == null)
                 {
                     if (p_iParentId == 0)
@@ -699,7 +699,7 @@ namespace PrinoVex.MailMigration {
                         {
                             strFldrPath = strFldrPath.Replace("Trash", "Deleted Items");
                         }
-                        m_objDestFolder = createFolders(m_objExchMailBox.IPMRootFolder, strFldrPath, Redemption.rdoDefaultFolders.olFolderTasks);
+                        m_objDestFolder = createFolders(m_objExchMailBox.IPMRootFolder, strFldrPath, (int)Redemption.rdoDefaultFolders.olFolderTasks);
                     }
                 }
             }

@@ -13,7 +13,6 @@ using System.Drawing.Imaging;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Redemption;
-using PrinoVex.NotesConnector;
 using System.Net.Mail;
 using System.Net;
 

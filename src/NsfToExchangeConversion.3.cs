@@ -16,9 +16,6 @@ using System.Xml.XPath;
 using System.Xml.Schema;
 using System.Data;
 using System.Data.OleDb;
-using PersonalFolders;
-using PrinoVex.PrinovexInternal;
-using SQLite_DataAccess;
 
 
 namespace PrinoVex.MailMigration

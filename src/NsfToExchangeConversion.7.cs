@@ -19,8 +19,6 @@ using Domino;
 using System.Windows.Forms;
 using log4net;
 using System.Collections;
-using PrinoVex.MergedStorage;
-using PrinoVex.MessageParser;
 using PrinoVex.MailMigration;
 
 namespace PrinoVex.MailMigration

@@ -9,7 +9,6 @@
  * m_objLogFile instead of rethrowing.
  */
 using log4net;
-using PDFView;
 using Redemption;
 using System;
 using System.Collections;

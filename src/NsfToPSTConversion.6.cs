@@ -1,4 +1,3 @@
-using PrinoVexLib;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,13 +9,11 @@ using System.Diagnostics;
 using System.Management.Automation;
 using System.Security.Principal;
 using System.Windows.Forms;
-using PDFView;
 using Domino;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using log4net;
 using System.Runtime.Remoting.Messaging;
-using EnvDTE;
 
 using System.Runtime.Remoting;
 using Redemption;

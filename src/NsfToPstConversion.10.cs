@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using PrinoVex.DomConv;
 using System.Windows.Forms;
-using PrinoVex.MailList;
 using System.Diagnostics;
 using Redemption;
 using Lotus = Domino;
 using System.IO;
 using log4net;
-using PrinoVex.ContactsVerifier;
 using PrinoVexInternalLib;
 using System.Data;
 using System.Collections;

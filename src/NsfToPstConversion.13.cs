@@ -6,10 +6,7 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.Collections;
 using System.Collections.Generic;
-using PrinoVex.LogHandler;
 using System.Runtime.CompilerServices;
-using PrinoVex.EMLConvert;
-using PrinoVex.WordToNsf;
 
 namespace PrinoVex.MailMigration
 {

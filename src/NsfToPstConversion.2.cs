@@ -8,26 +8,15 @@ using System.Windows.Forms;
 using Domino;
 using Redemption;
 using PrinoVex.Gadgets;
-using PrinoVex.ExceptionHandling;
-using PrinoVex.WebProtect;
 using System.Data;
 using System.Diagnostics;
 using Microsoft.Win32;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Management;
-using PrinoVex.PrivacyProtector;
 using System.Security.Cryptography;
-using PrinoVex.CustomErrorHandler;
 using System.Text.RegularExpressions;
-using PrinoVex.Messaging;
-using PrinoVex.Licence;
-using PrinoVex.LSWriter;
-using PrinoVex.BackupDatabase;
-using PrinoVex.MailBackup;
 using log4net;
-using PrinoVex.FolderConfiguration;
-using PrinoVex.DDUE;
 using System.Globalization;
 
 namespace PrinoVex.MailMigration

@@ -7,10 +7,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Net.NetworkInformation;
 using System.Diagnostics;
-using PrinoVex.Outlook2007;
-using PrinoVex.MigrateTo2010;
 using Redemption;
-using PrinoVex.MigrateTo2016;
 
 namespace PrinoVex.MailMigration
 {

@@ -12,8 +12,6 @@ using System.Management.Automation.Runspaces;
 using System.Management.Automation;
 
 using PrinoVex;
-using PrinoVex.SDK;
-using PrinoVex.SDK.Log4Net;
 using Microsoft.Win32;
 
 namespace PrinoVex.MailMigration

@@ -49,7 +49,7 @@ namespace PrinoVex.MailMigration
         bool m_inlineImages;
         bool m_LDAPCheck;
         public ExportFilterOptions m_ExportFilter;
-        static public ILog m_objLogFile;
+        static public ILog m_objLogFile = LogManager.GetLogger("NsfToPstConversion class");
         public static int m_siAttachCnt = 0;
         Stopwatch m_sw = new Stopwatch();
         PrinoVexInternalLib.LotusNotesReader m_notesReader = null;

@@ -6,7 +6,7 @@ dotnet build src/MailMigration.csproj -v q -nologo
 stubs/start-directory.sh
 export PATH="$PWD/stubs/bin:$PATH" MONO_IOMAP=all
 export DOMINO_DATA="${DOMINO_DATA:-$PWD/data/domino}" EXCHANGE_DATA="${EXCHANGE_DATA:-$PWD/data/exchange}"
-mkdir -p "$DOMINO_DATA/Domino01" "$EXCHANGE_DATA"
-[ -e "$DOMINO_DATA/Domino01/mail.nsf" ] || cp stubs/Domino/samples/mail.nsf "$DOMINO_DATA/Domino01/"
+mkdir -p "$DOMINO_DATA/Domino01/mail" "$EXCHANGE_DATA"
+[ -e "$DOMINO_DATA/Domino01/mail/jdoe.nsf" ] || cp stubs/Domino/samples/mail.nsf "$DOMINO_DATA/Domino01/mail/jdoe.nsf"
 if [ -z "${DISPLAY:-}" ]; then exec xvfb-run -a mono src/bin/MailMigration.exe; fi
 exec mono src/bin/MailMigration.exe

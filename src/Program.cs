@@ -12,6 +12,7 @@ namespace PrinoVex.MailMigration
         static void Main()
         {
             log4net.Config.XmlConfigurator.Configure();
+            ConfigurationRefresh.Install();
             Application.EnableVisualStyles();
             Application.Run(new MainForm());
         }

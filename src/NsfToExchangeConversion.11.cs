@@ -171,12 +171,12 @@ namespace PrinoVex.MailMigration
                 // failure, so Exchange objects are not held across many entries.
                 if(objItem!=null)
                 {
-             System.Runtime.InteropServices.Marshal.ReleaseComObject(objItem);
+             Marshal.ReleaseComObject(objItem);
                 }
                 objItem = null;
                 if(objItems!=null)
                 {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(objItems);
+                Marshal.ReleaseComObject(objItems);
                 }
                 objItems=null;
             } 
@@ -886,13 +886,13 @@ namespace PrinoVex.MailMigration
             {
                 if (p_objAppointItem != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(p_objAppointItem);
+                    Marshal.ReleaseComObject(p_objAppointItem);
                 }
 
                 p_objAppointItem = null;
                 if(p_objitems!= null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(p_objitems);
+                    Marshal.ReleaseComObject(p_objitems);
                 
                 }
                 p_objitems =null;

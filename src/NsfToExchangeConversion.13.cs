@@ -412,13 +412,13 @@ namespace PrinoVex.MailMigration
                 // Redemption objects whether or not it succeeded.
                 if (objContactItem != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(objContactItem);
+                    Marshal.ReleaseComObject(objContactItem);
                 }
                 objContactItem = null;
 
                 if (objItems != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(objItems);
+                    Marshal.ReleaseComObject(objItems);
                 }
                 objItems = null;
                 #endregion FinallyBlock
@@ -482,7 +482,7 @@ namespace PrinoVex.MailMigration
                 // is not kept in a variable.
                 if (objDistListItem != null)
                 {
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(objDistListItem);
+                    Marshal.ReleaseComObject(objDistListItem);
                 }
                 objDistListItem = null;
             }

@@ -299,7 +299,7 @@ namespace PrinoVex.MailMigration
                                 if (_DocToDo == null) break;
                                 // The previous document is released only after the next one is in
                                 // hand.
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(tmpDoc);
+                                Marshal.ReleaseComObject(tmpDoc);
                                 entryNo++;
                             }
                         }
@@ -313,7 +313,7 @@ namespace PrinoVex.MailMigration
 
                         // Releases the document the walk stopped on, whether the cap or an
                         // exception stopped it, before the second pass reuses _DocToDo.
-                        if (_DocToDo != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocToDo);
+                        if (_DocToDo != null) Marshal.ReleaseComObject(_DocToDo);
                         _DocToDo = null;
                         try
                         {
@@ -329,7 +329,7 @@ namespace PrinoVex.MailMigration
                                 copy++;
                                 // Each document is released right after it is handled, so this
                                 // pass holds one document at a time.
-                                if (_DocToDo != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocToDo);
+                                if (_DocToDo != null) Marshal.ReleaseComObject(_DocToDo);
                                 _DocToDo = null;
                             }
                         }
@@ -355,9 +355,9 @@ namespace PrinoVex.MailMigration
 
             // These releases sit outside the try, so they run whether or not an exception was
             // caught, and they leave both fields null for the next call.
-            if (_DocToDo != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocToDo);
+            if (_DocToDo != null) Marshal.ReleaseComObject(_DocToDo);
             _DocToDo = null;
-            if (_ToDoView != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(_ToDoView);
+            if (_ToDoView != null) Marshal.ReleaseComObject(_ToDoView);
             _ToDoView = null;
         }
 
@@ -547,7 +547,7 @@ namespace PrinoVex.MailMigration
                                     NotesDocument tmpDoc = _DocCalendar;
                                     _DocCalendar = _CalendarView.GetNextDocument(_DocCalendar);
                                     if (_DocCalendar == null) break;
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(tmpDoc);
+                                    Marshal.ReleaseComObject(tmpDoc);
                                     entryNo++;
                                 }
                             }
@@ -558,7 +558,7 @@ namespace PrinoVex.MailMigration
                             }
                             // Releases the document the walk stopped on before the second pass
                             // reuses _DocCalendar.
-                            if (_DocCalendar != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocCalendar);
+                            if (_DocCalendar != null) Marshal.ReleaseComObject(_DocCalendar);
                             _DocCalendar = null;
 
                             try
@@ -578,7 +578,7 @@ namespace PrinoVex.MailMigration
 
                                     // One document is released per iteration, so only one is held
                                     // at a time.
-                                    if (_DocCalendar != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocCalendar);
+                                    if (_DocCalendar != null) Marshal.ReleaseComObject(_DocCalendar);
                                     _DocCalendar = null;
                                 }
                             }
@@ -594,9 +594,9 @@ namespace PrinoVex.MailMigration
                 }
                 // Releases whatever is still held and clears both fields once the passes have
                 // finished.
-                if (_DocCalendar != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(_DocCalendar);
+                if (_DocCalendar != null) Marshal.ReleaseComObject(_DocCalendar);
                 _DocCalendar = null;
-                if (_CalendarView != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(_CalendarView);
+                if (_CalendarView != null) Marshal.ReleaseComObject(_CalendarView);
                 _CalendarView = null;
             }
             catch (Exception Ex)

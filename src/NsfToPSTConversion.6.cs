@@ -240,7 +240,7 @@ namespace PrinoVex.MailMigration
                                 // COM handles do not build up across large documents.
                                 if (f_objNotesEmbAttachfile != null)
                                 {
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(f_objNotesEmbAttachfile); }
+                                    Marshal.ReleaseComObject(f_objNotesEmbAttachfile); }
                                 
                                     f_objNotesEmbAttachfile = null;
 
@@ -394,7 +394,7 @@ namespace PrinoVex.MailMigration
                                                 }
                                             }
                                             if (f_objNotesEmbAttachfile != null)
-                                            { System.Runtime.InteropServices.Marshal.ReleaseComObject(f_objNotesEmbAttachfile); }
+                                            { Marshal.ReleaseComObject(f_objNotesEmbAttachfile); }
 
                                             f_objNotesEmbAttachfile = null;
                                         }
@@ -527,7 +527,7 @@ namespace PrinoVex.MailMigration
                             }
                         }
                         if (f_objNotesEmbAttachfile != null)
-                        { System.Runtime.InteropServices.Marshal.ReleaseComObject(f_objNotesEmbAttachfile); }
+                        { Marshal.ReleaseComObject(f_objNotesEmbAttachfile); }
                         f_objNotesEmbAttachfile = null;
 
                     }
@@ -695,7 +695,7 @@ namespace PrinoVex.MailMigration
                             }
                         }
                         if (f_objNotesEmbAttachfile != null)
-                        { System.Runtime.InteropServices.Marshal.ReleaseComObject(f_objNotesEmbAttachfile); }
+                        { Marshal.ReleaseComObject(f_objNotesEmbAttachfile); }
 
                         f_objNotesEmbAttachfile = null;
                     }
@@ -779,7 +779,7 @@ namespace PrinoVex.MailMigration
                                     {
                                         break;
                                     }
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(ndoc);
+                                    Marshal.ReleaseComObject(ndoc);
                                     siCurrentDocCount++;
                                 }
                             }catch(Exception e){
@@ -787,7 +787,7 @@ namespace PrinoVex.MailMigration
                                 m_objLogFile.Error("Stack Strace ::" + e.StackTrace);
                             }
                             if (_JournalDoc != null)
-                            { System.Runtime.InteropServices.Marshal.ReleaseComObject(_JournalDoc); }
+                            { Marshal.ReleaseComObject(_JournalDoc); }
                             _JournalDoc = null;
                             try
                             {
@@ -811,7 +811,7 @@ namespace PrinoVex.MailMigration
                                     }
                                     temp++;
                                     if (_JournalDoc != null)
-                                    { System.Runtime.InteropServices.Marshal.ReleaseComObject(_JournalDoc); }
+                                    { Marshal.ReleaseComObject(_JournalDoc); }
                                     _JournalDoc = null;
                                 }
                             }catch(Exception e){
@@ -838,10 +838,10 @@ namespace PrinoVex.MailMigration
             }
             // Any document and the view are released on every path, including after an exception.
             if (_JournalDoc != null)
-            { System.Runtime.InteropServices.Marshal.ReleaseComObject(_JournalDoc); }
+            { Marshal.ReleaseComObject(_JournalDoc); }
             _JournalDoc = null;
             if (_JournalView != null)
-            { System.Runtime.InteropServices.Marshal.ReleaseComObject(_JournalView); }
+            { Marshal.ReleaseComObject(_JournalView); }
             _JournalView = null;
         }
         #endregion

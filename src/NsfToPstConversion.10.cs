@@ -325,7 +325,7 @@ namespace PrinoVex.MailMigration
                                                         // one has been fetched from it.
                                                         if (_FolderDoc == null)
                                                             break;
-                                                        System.Runtime.InteropServices.Marshal.ReleaseComObject(_prevDoc);
+                                                        Marshal.ReleaseComObject(_prevDoc);
 
                                                     }
                                                 }
@@ -340,7 +340,7 @@ namespace PrinoVex.MailMigration
                                                 // here, so _FolderDoc is null before the second pass
                                                 // reuses it.
                                                 if (_FolderDoc != null)
-                                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(_FolderDoc);
+                                                    Marshal.ReleaseComObject(_FolderDoc);
                                                 _FolderDoc = null;
 
                                                 try
@@ -537,7 +537,7 @@ namespace PrinoVex.MailMigration
                                                                 }
 
                                                                 if (_FolderDoc != null)
-                                                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(_FolderDoc);
+                                                                    Marshal.ReleaseComObject(_FolderDoc);
                                                                 _FolderDoc = null;
                                                             }
                                                         }
@@ -576,13 +576,13 @@ namespace PrinoVex.MailMigration
                             }
 
                             if (_FolderDoc != null)
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(_FolderDoc);
+                                Marshal.ReleaseComObject(_FolderDoc);
                             _FolderDoc = null;
 
                             if (_currView != null)
                             {
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(_currView);
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(faXMLFoldersForthCurrNode);
+                                Marshal.ReleaseComObject(_currView);
+                                Marshal.ReleaseComObject(faXMLFoldersForthCurrNode);
                             }
                             _currView = null;
                             GC.Collect();

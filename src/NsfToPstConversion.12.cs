@@ -555,10 +555,10 @@ namespace PrinoVex.MailMigration
                 // The COM references are released in the finally block even when the conversion
                 // fails. Without this, the store objects would stay held until finalization.
                 if (objComApp != null)
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(objComApp);
+                    Marshal.ReleaseComObject(objComApp);
                 objComApp = null;
                 if (objAppItems != null)
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(objAppItems);
+                    Marshal.ReleaseComObject(objAppItems);
                 objAppItems = null;
             }
 
@@ -821,10 +821,10 @@ namespace PrinoVex.MailMigration
             finally
             {
                 if (objComApp != null)
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(objComApp);
+                    Marshal.ReleaseComObject(objComApp);
                 objComApp = null;
                 if (objAppItems != null)
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(objAppItems);
+                    Marshal.ReleaseComObject(objAppItems);
                 objAppItems = null;
             }
         }

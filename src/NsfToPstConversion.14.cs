@@ -693,10 +693,10 @@ namespace PrinoVex.MailMigration
                 // The COM references are released here whether the contact was saved or not, and
                 // the variables are then set to null.
                 if (objContactItem != null)
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(objContactItem);
+                    Marshal.ReleaseComObject(objContactItem);
                 objContactItem = null;
                 if (objDestItems != null)
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(objDestItems);
+                    Marshal.ReleaseComObject(objDestItems);
                 objDestItems = null;
             }
 
@@ -762,7 +762,7 @@ namespace PrinoVex.MailMigration
             {
                 // The list's COM reference is released on both the success and the failure path.
                 if (objDistItem != null)
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(objDistItem);
+                    Marshal.ReleaseComObject(objDistItem);
                 objDistItem = null;
             }
         }

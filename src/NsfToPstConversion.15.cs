@@ -90,7 +90,7 @@ namespace PrinoVex.MailMigration
                 // Releases the COM wrapper straight away so the RCW does not hold the store item
                 // until garbage collection, even when Save threw.
                 if (objJournaltem != null)
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(objJournaltem);
+                    Marshal.ReleaseComObject(objJournaltem);
 
                 objJournaltem = null;
             }

@@ -280,10 +280,8 @@ namespace PrinoVex.MailMigration
                                     break;
                                 }
                             }
-                            // The folder is created only in the suffixed case. When the default
-                            // name was free, this method does not create it.
-                            System.IO.Directory.CreateDirectory(strTotalPath);
                         }
+                        System.IO.Directory.CreateDirectory(strTotalPath);
                         m_strPathToSave = strTotalPath;
                     }
                 }
@@ -642,9 +640,8 @@ namespace PrinoVex.MailMigration
                 if (m_strOptionSelected == "DominoToExchange")
                 {
                     m_objStatusReport.Invoke(new AddInitialRowDelegate(addInitialRow), new object[] { exchMailboxName });
-                    // The XML is keyed by the Exchange mailbox name for this option and by the NSF
-                    // name for PST. The final Done update below passes mailNSFPath in both cases.
-                    updateDominoMigrationXML(exchMailboxName, "Inprogress");
+                    // The XML is keyed by the Domino mailbox name, as the Done update below.
+                    updateDominoMigrationXML(mailNSFPath, "Inprogress");
                     NsfToExchangeConversion objNsfToExchange = new NsfToExchangeConversion(m_objFilterOptions);
                     objNsfToExchange.convertNsfToExchange(obj_NotesSession, mailNSFPath, exchMailboxName, m_objStatusReport, ChkBxHtmlFormat.Checked,m_bIsDemoVersion, obj_notesDB);
                 }
@@ -1099,7 +1096,11 @@ namespace PrinoVex.MailMigration
                     m_objStatusReport.m_objReportDataTable.Rows.Add(new object[] { row.Cells[0].Value.ToString(), "Error", "Error", "Error", "Error", "Error", "Error", "Error", "Error" });
                     if (m_strOptionSelected == "DominoToPst" || m_strOptionSelected == "DominoToExchange")
                     {
-                        updateDominoMigrationXML(row.Cells[0].Value.ToString(), "Error");
+                        // The grid shows the Exchange mailbox (column 3), the XML the Domino name (column 0).
+                        string strName = row.Cells[0].Value.ToString();
+                        foreach (DataRow objRow in m_objSelNsfDataTable.Rows)
+                            if (objRow[3].ToString() == row.Cells[0].Value.ToString()) strName = objRow[0].ToString();
+                        updateDominoMigrationXML(strName, "Error");
                     }
                     else if (m_strOptionSelected == "NsfToPst" || m_strOptionSelected == "NsfToExchange")
                     {
@@ -1547,6 +1548,18 @@ namespace PrinoVex.MailMigration
                     {
                         m_arrMailBoxes.Add(xndTemp.Attributes["Name"].Value);
                     }
+                }
+                // On resume no mailbox table was handed over: it is rebuilt from these entries on
+                // the saved server and password, in the layout parentThread reads.
+                if (m_objSelNsfDataTable == null)
+                {
+                    NotesSession objNotesSession = new NotesSessionClass();
+                    objNotesSession.Initialize(m_strDominoPwd);
+                    m_objSelNsfDataTable = new DataTable();
+                    for (int i = 0; i < 4; i++)
+                        m_objSelNsfDataTable.Columns.Add(null, typeof(object));
+                    foreach (string strMailbox in m_arrMailBoxes)
+                        m_objSelNsfDataTable.Rows.Add(strMailbox, objNotesSession, objNotesSession.GetDatabase(m_strDominoServerName, "mail\\" + strMailbox + ".nsf", false), strMailbox);
                 }
             }
             catch (Exception ex)

@@ -358,9 +358,9 @@ namespace PrinoVex.MailMigration
                     return;
                 }
 
-                // Gets the .MSG files 
+                // Gets the .MSG files (extension in any case, as Windows matches it)
                 string[] arrFolderFles = Directory.GetFiles
-                                        (selectDestMsgFolder.SelectedPath, "*.MSG");
+                                        (selectDestMsgFolder.SelectedPath).Where(f => f.EndsWith(".MSG", StringComparison.OrdinalIgnoreCase)).ToArray();
 
                 // Gets the total count of .MSG files
                 int iCount = (int)(arrFolderFles.Length);
@@ -399,7 +399,7 @@ namespace PrinoVex.MailMigration
             try
             {
                 // Get the list of .MSG files from the selected folder
-                string[] arrMSGFiles = Directory.GetFiles(m_strMSGFolderPath, "*.MSG");
+                string[] arrMSGFiles = Directory.GetFiles(m_strMSGFolderPath).Where(f => f.EndsWith(".MSG", StringComparison.OrdinalIgnoreCase)).ToArray();
 
                 // Total count of the .MSG files
                 m_iTotalMsgCount = arrMSGFiles.Length;
@@ -462,9 +462,10 @@ namespace PrinoVex.MailMigration
                         RDOMail objMail = objItems.Add(m_objDestFolder.DefaultItemType);
                         objMail.Import(arrMSGFiles[iMsgCount].ToString(), rdoSaveAsType.olMSG);
                         // To and CC are set after Import so they replace the values the import
-                        // brought in.
-                        objMail.To = m_strToValue;
-                        objMail.CC = m_strCcValue;
+                        // brought in, when readMSG found them (it finds none in a Unicode .MSG
+                        // file, nor where ole32 is missing).
+                        if (m_strToValue != "") objMail.To = m_strToValue;
+                        if (m_strCcValue != "") objMail.CC = m_strCcValue;
 
                         try
                         {

@@ -1,0 +1,183 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Xunit;
+
+namespace PrinoVex.MailMigration.Tests
+{
+    // NSF file(s) to PST as a user runs it: Export → option → Add Files → criteria → status window.
+    public class NsfToPstFlowTests : IDisposable
+    {
+        readonly string m_strFolder = Sample.NewFolder();
+
+        public void Dispose()
+        {
+            foreach (string strFile in Directory.GetFiles(Application.StartupPath, "Migration*.xml").Concat(Directory.GetFiles(Application.StartupPath, "*.lnf")))
+                File.Delete(strFile);
+        }
+
+        static MainForm NewMainForm()
+        {
+            return new DominoAndResumeTests.Owner().Main;
+        }
+
+        // Export on the toolbar, Next on the option step, Add Files (the file dialog answered with
+        // p_arrFiles one by one), Next; returns the criteria step and the alerts seen.
+        static FilterUsrCntrl ToCriteria(MainForm p_objMain, out string p_strAlerts, params string[] p_arrFiles)
+        {
+            Ui.Click(p_objMain, "toolStrpMigrationBtn_Click");
+            Ui.Click(p_objMain.pnlMainBody.Controls[0], "btnNext_Click");
+            var objBulk = (BulkMigrationUsrCntrl)p_objMain.pnlMainBody.Controls[0];
+            Ui.Call(objBulk, "BulkMigrationUsrCntrl_Load", null, EventArgs.Empty);
+                        string strAlerts = "";
+            foreach (string strFile in p_arrFiles)
+                strAlerts += string.Join("|", Ui.Answering(f => f.GetType().FullName.Contains("MessageBox") ? DialogResult.OK : TypeFileName(f, strFile), () => Ui.Click(objBulk, "AddNsf_btn_Click")));
+            strAlerts += string.Join("|", Ui.Answering(f => DialogResult.OK, () => Ui.Click(objBulk, "ExportToPst_btn_Click")));
+            p_strAlerts = strAlerts;
+            return p_objMain.pnlMainBody.Controls[0] as FilterUsrCntrl;
+        }
+
+        // Mono's file dialog is a form: the name goes into its file name box, then Open/Save.
+        static DialogResult TypeFileName(Form p_objForm, string p_strPath)
+        {
+            foreach (Control c in Controls(p_objForm))
+                if (c is ComboBox && c.Visible && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown) c.Text = p_strPath;
+            Controls(p_objForm).OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
+            return DialogResult.None;
+        }
+
+        static Control[] Controls(Control p_objParent)
+        {
+            return p_objParent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c))).ToArray();
+        }
+
+        // The Notes interop the criteria step loads from the program folder (the test runner's here).
+        static string Export(FilterUsrCntrl p_objFilter, string p_strDest)
+        {
+            string strInterop = Path.Combine(Application.StartupPath, "Assembly", "Default", "Interop.Domino.dll");
+            Directory.CreateDirectory(Path.GetDirectoryName(strInterop));
+            File.Copy(Path.Combine(Sample.Root, "src", "bin", "Assembly", "Default", "Interop.Domino.dll"), strInterop, true);
+            IntPtr objHandle = p_objFilter.Handle;
+            p_objFilter.selectDestinationFolder.SelectedPath = p_strDest;
+            return string.Join("|", Ui.Answering(f => DialogResult.OK, () => Ui.Click(p_objFilter, "exportBtn_Click")));
+        }
+
+        static XElement Item(XDocument p_objPst, string p_strSubject)
+        {
+            return p_objPst.Descendants("item").SingleOrDefault(i => i.Elements("prop").Any(p => (string)p.Attribute("name") == "Subject" && p.Value == p_strSubject));
+        }
+
+        [Fact]
+        public void NsfFileToPst_WithEncryptionRemoved_WritesPstCsvAndReports()
+        {
+            string strNsf = Sample.CopyMailFile(m_strFolder, "jdoe");
+            string strDest = Directory.CreateDirectory(Path.Combine(m_strFolder, "out")).FullName;
+            MainForm objMain = NewMainForm();
+            string strAlerts;
+            FilterUsrCntrl objFilter = ToCriteria(objMain, out strAlerts, strNsf);
+            Ui.Call(objFilter, "FilterUsrCntrl_Load", null, EventArgs.Empty);
+            Ui.Get<CheckBox>(objFilter, "chkBoxRemoveEncryption").Checked = true;
+
+            Assert.Contains("Migration completed successfully.", Export(objFilter, strDest));
+
+            XDocument objPst = XDocument.Load(Path.Combine(strDest, "Mail M 2010", "jdoe.pst"));
+            Assert.Equal("Your review is on Friday.", Item(objPst, "Salary review").Elements("prop").Single(p => (string)p.Attribute("name") == "Body").Value);
+            foreach (string strClass in new[] { "IPM.Note", "IPM.Appointment", "IPM.Contact", "IPM.DistList", "IPM.Task", "IPM.Activity" })
+                Assert.Contains(objPst.Descendants("item"), i => (string)i.Attribute("class") == strClass);
+            Assert.Contains("encrypted=\"true\"", File.ReadAllText(strNsf));
+            Assert.False(Directory.Exists(Path.Combine(Application.StartupPath, "EncryptedNsf")));
+            Assert.Equal("Done", (string)XDocument.Load(Directory.GetFiles(Application.StartupPath, "Migration_*.xml").Single()).Root.Element("NSF").Attribute("Status"));
+
+            StatusReport objStatus = Ui.Get<StatusReport>(objFilter, "m_objStatusReport");
+            string strCsv = Path.Combine(m_strFolder, "report.csv");
+            Ui.Answering(f => TypeFileName(f, strCsv), () => Ui.Click(objStatus, "btnExport_Click"));
+            Assert.Equal(new[] { "Mailbox Name,Mails,Contacts,Calender,Tasks,Journal", "jdoe,5,2,1,1,1" }, File.ReadAllLines(strCsv).Where(l => l != "").ToArray());
+
+            Ui.Answering(f => DialogResult.Yes, () => Ui.Click(objStatus, "btnOk_Click"));
+            Assert.True(objMain.m_bIsCompleted);
+            XElement objRow = XDocument.Load(Path.Combine(Application.StartupPath, "MigrationReport.xml")).Root.Elements("MigrationReport").Last();
+            Assert.Equal(new[] { "jdoe", "5", "Done" }, new[] { "NSF_x0020_Path", "Mails", "Status" }.Select(n => (string)objRow.Element(n)));
+            Assert.True(File.Exists(Path.Combine(Application.StartupPath, "RetainDates.xml")));
+            Assert.True(File.Exists(Path.Combine(Application.StartupPath, "CurrMigrationReport.xml")));
+        }
+
+        [Theory]
+        [InlineData(false, false, "Demo version Limitation : Allow only 1 NSF file to export.")]
+        [InlineData(true, true, "Demo version Limitation : Allow NSF file having size less than 500 MB.")]
+        public void AddFiles_DemoLimits_RefuseASecondOrLargeFile(bool p_bLarge, bool p_bFirstIsLarge, string p_strAlert)
+        {
+            string strSmall = Sample.CopyMailFile(m_strFolder, "jdoe");
+            string strLarge = Path.Combine(m_strFolder, "big.nsf");
+            using (FileStream objStream = File.Create(strLarge)) objStream.SetLength(524288000);
+            string strAlerts;
+            FilterUsrCntrl objFilter = ToCriteria(NewMainForm(), out strAlerts, p_bFirstIsLarge ? new[] { strLarge } : new[] { strSmall, p_bLarge ? strLarge : Sample.CopyMailFile(m_strFolder, "other") });
+            Assert.Contains(p_strAlert, strAlerts);
+            Assert.Equal(p_bFirstIsLarge, objFilter == null);
+            if (!p_bFirstIsLarge)
+                Assert.Equal(new[] { strSmall }, XDocument.Load(Directory.GetFiles(Application.StartupPath, "Migration*.xml").Single()).Root.Elements("NSF").Select(e => (string)e.Attribute("Path")));
+        }
+
+        [Theory]
+        [InlineData(null, "Please select atleast one option to proceed further.")]
+        [InlineData("Email", "Email date filter 'From-Date' cannot be greater than 'To-Date'.")]
+        [InlineData("Calender", "Calendar date filter 'From-Date' cannot be greater than 'To-Date'.")]
+        [InlineData("ToDo", "Task date filter 'From-Date' cannot be greater than 'To-Date'.")]
+        public void Export_InvalidCriteria_IsRefusedBeforeTheDestinationIsAsked(string p_strFilter, string p_strAlert)
+        {
+            string strAlerts;
+            FilterUsrCntrl objFilter = ToCriteria(NewMainForm(), out strAlerts, Sample.CopyMailFile(m_strFolder, "jdoe"));
+            Ui.Call(objFilter, "FilterUsrCntrl_Load", null, EventArgs.Empty);
+            if (p_strFilter == null)
+                foreach (string strBox in new[] { "chkMails", "chkContacts", "chkCalenders", "chkTasks", "chkJournal" })
+                    Ui.Get<CheckBox>(objFilter, strBox).Checked = false;
+            else
+            {
+                Ui.Get<CheckBox>(objFilter, "chkBox" + p_strFilter + "Interval").Checked = true;
+                Ui.Get<DateTimePicker>(objFilter, "dt" + p_strFilter + "From").Value = new DateTime(2024, 6, 1);
+                Ui.Get<DateTimePicker>(objFilter, "dt" + p_strFilter + "To").Value = new DateTime(2024, 5, 1);
+            }
+            string strSeen = Export(objFilter, m_strFolder);
+            Assert.Contains(p_strAlert, strSeen);
+            Assert.DoesNotContain("|", strSeen);
+            Assert.False(File.Exists(Path.Combine(Application.StartupPath, "FilterData.lnf")));
+        }
+
+        [Fact]
+        public void Export_DateFilterAndExcludedFolder_KeepOnlyMatchingMail()
+        {
+            string strDest = Directory.CreateDirectory(Path.Combine(m_strFolder, "out")).FullName;
+            string strAlerts;
+            FilterUsrCntrl objFilter = ToCriteria(NewMainForm(), out strAlerts, Sample.CopyMailFile(m_strFolder, "jdoe"));
+            Ui.Call(objFilter, "FilterUsrCntrl_Load", null, EventArgs.Empty);
+            Ui.Get<CheckBox>(objFilter, "chkBoxEmailInterval").Checked = true;
+            Ui.Get<DateTimePicker>(objFilter, "dtEmailFrom").Value = new DateTime(2024, 5, 2);
+            Ui.Get<DateTimePicker>(objFilter, "dtEmailTo").Value = new DateTime(2024, 5, 2);
+            Ui.Get<CheckBox>(objFilter, "chkBoxExcludeFolders").Checked = true;
+            Ui.Get<TextBox>(objFilter, "txtExcludeFolders").Text = "Projects";
+            Export(objFilter, strDest);
+
+            XDocument objPst = XDocument.Load(Path.Combine(strDest, "Mail M 2010", "jdoe.pst"));
+            Assert.Equal(new[] { "Salary review" }, objPst.Descendants("item").Where(i => (string)i.Attribute("class") == "IPM.Note")
+                .Select(i => i.Elements("prop").Single(p => (string)p.Attribute("name") == "Subject").Value));
+            Assert.DoesNotContain(objPst.Descendants("folder"), f => (string)f.Attribute("name") == "Projects" || (string)f.Attribute("name") == "Sub");
+        }
+
+        [Theory]
+        [InlineData(DialogResult.No, false)]
+        [InlineData(DialogResult.Yes, true)]
+        public void StatusReportCancel_AsksAndKeepsTheWorkingFiles(DialogResult p_enuAnswer, bool p_bCancelled)
+        {
+            MainForm objMain = NewMainForm();
+            string strAlerts;
+            ToCriteria(objMain, out strAlerts, Sample.CopyMailFile(m_strFolder, "jdoe"));
+            var objStatus = new StatusReport(objMain);
+            objStatus.Show();
+            Assert.Contains("Are you sure, you like to cancel the migration process ?", string.Join("|", Ui.Answering(f => p_enuAnswer, () => Ui.Click(objStatus, "btnCancel_Click"))));
+            Assert.Equal(p_bCancelled, objMain.m_bIsCancel);
+            Assert.Equal(!p_bCancelled, objStatus.Visible);
+            Assert.True(File.Exists(Path.Combine(Application.StartupPath, "Migration.xml")) && File.Exists(Path.Combine(Application.StartupPath, "MaintainBulkData.lnf")));
+        }
+    }
+}

@@ -483,7 +483,12 @@ namespace PrinoVex.MailMigration
                 BulkNSFManager objBulkNSFManager = new BulkNSFManager();
                 objBulkNSFManager._lotesNotesSession = _lotesNotesSession;
                 string strNsfName = Path.GetFileNameWithoutExtension(mData.NSFPath);
-                updateBulkMigrationXML(mData.NSFPath, "Inprogress");
+                // With encryption removal the export reads the copy; Migration.xml lists the original.
+                string strXmlPath = mData.NSFPath;
+                if (chkBoxRemoveEncryption.Checked)
+                    foreach (DictionaryEntry objEntry in m_objListDictionary)
+                        if ((string)objEntry.Value == mData.NSFPath) strXmlPath = (string)objEntry.Key;
+                updateBulkMigrationXML(strXmlPath, "Inprogress");
                 if (m_strOptionSelected == "NsfToPst")
                 {
                     string strPath = null;
@@ -519,7 +524,7 @@ namespace PrinoVex.MailMigration
                 // next run picks it up again.
                 if (!m_objMainForm.m_bIsCancel)
                 {
-                    updateBulkMigrationXML(mData.NSFPath, "Done");
+                    updateBulkMigrationXML(strXmlPath, "Done");
                 }
                 ++m_iFileCounter;
                 m_objStatusReport.Invoke(new UpdateFinalProgressbar(updateFinalProgressbar));

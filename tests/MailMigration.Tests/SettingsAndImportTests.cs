@@ -16,6 +16,9 @@ namespace PrinoVex.MailMigration.Tests
     // save to is restored after each test.
     public class SettingsAndImportTests : IDisposable
     {
+        // Logging and the settings refresh are set up as the program's start does.
+        static SettingsAndImportTests() { Sample.Root.ToString(); }
+
         readonly string m_strConfig = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).FilePath;
         readonly string m_strConfigText;
 
@@ -144,7 +147,7 @@ namespace PrinoVex.MailMigration.Tests
             string strText = null;
             Ui.Answering(f =>
             {
-                strText = Ui.Get<TextBox>(f, "txtLog").Text;
+                if (f is FrmLog) strText = Ui.Get<TextBox>(f, "txtLog").Text;
                 return DialogResult.OK;
             }, () => new FrmLog().ShowDialog());
             Assert.Contains(strLine, strText);

@@ -413,8 +413,6 @@ namespace Redemption
 
         internal RDOAttachments(RDOMail p_objMail) { m_objMail = p_objMail; }
 
-        public int Count { get { return m_objMail.m_objElem.Elements("attachment").Count(); } }
-
         /// <summary>p_objSource: a file path or another attachment; its content is copied into the item.</summary>
         public RDOAttachment Add(object p_objSource, object p_objType = null, object p_objPosition = null, object p_objDisplayName = null)
         {
@@ -446,17 +444,11 @@ namespace Redemption
     public class RDOAttachment : RDOObject
     {
         public string FileName { get { return G<string>(); } }
-        public string DisplayName { get { return G<string>(); } }
 
         /// <summary>Properties by MAPI tag, e.g. Fields[0x3712001F] (PR_ATTACH_CONTENT_ID).</summary>
         public RDOFields Fields { get { return new RDOFields(this); } }
 
         internal byte[] data { get { return Convert.FromBase64String(m_objElem.Element("data").Value); } }
-
-        public void SaveAsFile(string p_strPath)
-        {
-            File.WriteAllBytes(p_strPath, data);
-        }
     }
 
     public class RDOFields

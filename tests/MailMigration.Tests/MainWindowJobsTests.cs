@@ -209,12 +209,22 @@ namespace PrinoVex.MailMigration.Tests
             Assert.EndsWith(" - Demo Version", strTitle);
         }
 
-        // Mono's Help.ShowHelp starts $MONO_HELP_VIEWER (default chmsee) on the file; none is
-        // installed here, so Mono says so in a message naming the file.
+        // Mono's Help.ShowHelp starts $MONO_HELP_VIEWER (xchm, as the start script sets it) on the
+        // program folder's Help.chm, which the build puts next to the program.
         [Fact]
-        public void HelpContents_HandsHelpChmToTheHelpViewer()
+        public void HelpContents_OpensHelpChmInTheHelpViewer()
         {
-            Assert.Contains("Help.chm", Assert.Single(Run("contentsToolStripMenuItem_Click")));
+            string strChm = Path.Combine(Application.StartupPath, "Help.chm");
+            File.Copy(Path.Combine(Sample.Root, "src", "bin", "Help.chm"), strChm, true);
+            Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", "xchm");
+            Assert.Empty(Run("contentsToolStripMenuItem_Click"));
+            System.Diagnostics.Process objViewer = null;
+            for (int i = 0; i < 50 && objViewer == null; i++, Thread.Sleep(100))
+                objViewer = System.Diagnostics.Process.GetProcessesByName("xchm").FirstOrDefault();
+            Assert.NotNull(objViewer);
+            string strArgs = File.ReadAllText("/proc/" + objViewer.Id + "/cmdline");
+            objViewer.Kill();
+            Assert.Contains(strChm, strArgs);
         }
 
         [Fact]

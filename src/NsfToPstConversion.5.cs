@@ -324,7 +324,7 @@ namespace PrinoVex.MailMigration
                                             if (_DocSent != null)
                                             {
                                                 //========================= MAIL DETAILS ==================================//
-                                                checkMergePSTFileSize(iLevel, strReportDisplayFolderName, strOriginalFolderName, Redemption.rdoDefaultFolders.olFolderInbox, false, 0);
+                                                checkMergePSTFileSize(iLevel, strReportDisplayFolderName, strOriginalFolderName, Redemption.rdoDefaultFolders.olFolderSentMail, false, 0);
                                                 addMailTableData(attachmentPath, _DocSent, iLevel, strReportDisplayFolderName, strOriginalFolderName, m_notesReader);
                                                 //======================= MAIL DETAILS ==================================//
                                             }
@@ -459,7 +459,7 @@ namespace PrinoVex.MailMigration
                                         {
                                             //========================= MAIL DETAILS ==================================//
                                             checkMergePSTFileSize(iLevel, strReportDisplayFolderName, strOriginalFolderName,
-                                                Redemption.rdoDefaultFolders.olFolderInbox, false, 0);
+                                                Redemption.rdoDefaultFolders.olFolderDrafts, false, 0);
                                             addMailTableData(attachmentPath, _DocDrafts, iLevel, strReportDisplayFolderName, strOriginalFolderName,
                                                 m_notesReader);
                                             //======================= MAIL DETAILS ==================================//
@@ -599,7 +599,7 @@ namespace PrinoVex.MailMigration
                                             if (_DocTrash != null)
                                             {
                                                 //========================= MAIL DETAILS ==================================//
-                                                checkMergePSTFileSize(iLevel, strReportDisplayFolderName, strOriginalFolderName, Redemption.rdoDefaultFolders.olFolderInbox, false, 0);
+                                                checkMergePSTFileSize(iLevel, strReportDisplayFolderName, strOriginalFolderName, Redemption.rdoDefaultFolders.olFolderDeletedItems, false, 0);
                                                 addMailTableData(attachmentPath, _DocTrash, iLevel, strReportDisplayFolderName, strOriginalFolderName, m_notesReader);
                                                 //======================= MAIL DETAILS ==================================//
                                             }
@@ -735,7 +735,7 @@ namespace PrinoVex.MailMigration
                                         if (_DocJunk != null)
                                         {
                                             //========================= MAIL DETAILS ==================================//
-                                            checkMergePSTFileSize(iLevel, strReportDisplayFolderName, strOriginalFolderName, Redemption.rdoDefaultFolders.olFolderInbox, false, 0);
+                                            checkMergePSTFileSize(iLevel, strReportDisplayFolderName, strOriginalFolderName, Redemption.rdoDefaultFolders.olFolderJunk, false, 0);
                                             addMailTableData(attachmentPath, _DocJunk, iLevel, strReportDisplayFolderName, strOriginalFolderName, m_notesReader);
                                             //======================= MAIL DETAILS ==================================//
                                         }

@@ -113,7 +113,7 @@ namespace PrinoVex.MailMigration
                                     // The PST size is checked before every contact is added, so a
                                     // split into a new file happens between items, never in the
                                     // middle of one.
-                                    checkMergePSTFileSize(index, strLogFileContactFolderName, strLogFileContactFolderNameConst, Redemption.rdoDefaultFolders.olFolderJunk, false, 2);
+                                    checkMergePSTFileSize(index, strLogFileContactFolderName, strLogFileContactFolderNameConst, Redemption.rdoDefaultFolders.olFolderContacts, false, 2);
                                     addContactTableData(_ContactsDoc);
                                     ++_iContactCount;
 

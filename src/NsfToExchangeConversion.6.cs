@@ -439,14 +439,6 @@ namespace PrinoVex.MailMigration
                     }
                 }
 
-                // When inline images are on, strBodyContentForRTF is still null here, so enabling
-                // DisableLineWrapper in that mode throws and the outer catch logs the mail as
-                // failed.
-                if (m_ExportFilter.DisableLineWrapper)
-                {
-                    strBodyContentForRTF = strBodyContentForRTF.Replace(Environment.NewLine, "");
-                }
-
                 sIsDeleted = "False";
 
                 DateTime ReceivedTime = DateTime.MinValue;

@@ -35,7 +35,7 @@ namespace PrinoVex.MailMigration.Tests
             return new ExportFilterOptions { MailSelected = true, ContactSelected = true, CalendarSelected = true, ToDoSelected = true, JournalSelected = true };
         }
 
-        StatusReport ConvertNsf(string p_strMailbox)
+        StatusReport ConvertNsf(string p_strMailbox, bool p_bHtmlWithoutLineWrap = false)
         {
             string strNsf = Sample.CopyMailFile(m_strFolder, "jsmith");
             StatusReport objStatus = new StatusReport(null);
@@ -44,7 +44,9 @@ namespace PrinoVex.MailMigration.Tests
             objManager._lotesNotesSession = new Domino.NotesSessionClass();
             objManager._lotesNotesSession.Initialize(null);
             objStatus.grdvwCurrent.Rows.Add(p_strMailbox);
-            objManager.convertToExchangeServer(strNsf, AllCategories(), objStatus, p_strMailbox, null, false, true);
+            ExportFilterOptions objFilter = AllCategories();
+            objFilter.DisableLineWrapper = p_bHtmlWithoutLineWrap;
+            objManager.convertToExchangeServer(strNsf, objFilter, objStatus, p_strMailbox, null, p_bHtmlWithoutLineWrap, true);
             return objStatus;
         }
 
@@ -52,6 +54,14 @@ namespace PrinoVex.MailMigration.Tests
         public void NsfFileToExchange_WritesMailIntoTheUsersMailbox()
         {
             ConvertNsf("jsmith");
+            Assert.Contains(XDocument.Load(Path.Combine(m_strExchange, "jsmith.pst")).Descendants("item"), i => (string)i.Attribute("class") == "IPM.Note");
+        }
+
+        // HTML takes the body from the native reader; Disable Line Wrapper then has no plain text to unwrap.
+        [Fact]
+        public void NsfFileToExchange_HtmlWithLineWrapperDisabled_WritesTheMails()
+        {
+            ConvertNsf("jsmith", true);
             Assert.Contains(XDocument.Load(Path.Combine(m_strExchange, "jsmith.pst")).Descendants("item"), i => (string)i.Attribute("class") == "IPM.Note");
         }
 

@@ -852,14 +852,11 @@ namespace PrinoVex.MailMigration
                             if (!m_objListOfAppt.Contains(dr["ApptUNID"].ToString()))
                                 setCustomReccurrance(dr, exceptionDates);
                         }
-                        else if (strRepeatUnit == "MD" || strRepeatUnit == "MP")
+                        else if ((strRepeatUnit == "MD" || strRepeatUnit == "MP") && repeatAdjust != null && repeatAdjust.Length > 1)
                         {
                             //month
                             if (repeatAdjust != null && repeatAdjust.Length > 1)
                             {
-                                // A monthly repeat with zero or one RepeatAdjust value matches
-                                // this branch but creates nothing, because the else branch below
-                                // is not reached for "MD" or "MP".
                                 if (!m_objListOfAppt.Contains(dr["ApptUNID"].ToString()))
                                     setCustomReccurrance(dr, exceptionDates);
                             }

@@ -30,31 +30,43 @@ namespace PrinoVex.MailMigration.Tests
                 File.Delete(strFile);
         }
 
-        static ExportFilterOptions AllCategories()
-        {
-            return new ExportFilterOptions { MailSelected = true, ContactSelected = true, CalendarSelected = true, ToDoSelected = true, JournalSelected = true };
-        }
-
         StatusReport ConvertNsf(string p_strMailbox, bool p_bHtmlWithoutLineWrap = false)
         {
-            string strNsf = Sample.CopyMailFile(m_strFolder, "jsmith");
+            return ConvertNsf(p_strMailbox, Sample.CopyMailFile(m_strFolder, "jsmith"), Sample.AllCategories(), p_bHtmlWithoutLineWrap);
+        }
+
+        StatusReport ConvertNsf(string p_strMailbox, string p_strNsf, ExportFilterOptions p_objFilter, bool p_bHtmlWithoutLineWrap)
+        {
             StatusReport objStatus = new StatusReport(null);
             IntPtr objHandle = objStatus.Handle;
             var objManager = new BulkNSFManager();
             objManager._lotesNotesSession = new Domino.NotesSessionClass();
             objManager._lotesNotesSession.Initialize(null);
             objStatus.grdvwCurrent.Rows.Add(p_strMailbox);
-            ExportFilterOptions objFilter = AllCategories();
-            objFilter.DisableLineWrapper = p_bHtmlWithoutLineWrap;
-            objManager.convertToExchangeServer(strNsf, objFilter, objStatus, p_strMailbox, null, p_bHtmlWithoutLineWrap, true);
+            p_objFilter.DisableLineWrapper = p_bHtmlWithoutLineWrap;
+            objManager.convertToExchangeServer(p_strNsf, p_objFilter, objStatus, p_strMailbox, null, p_bHtmlWithoutLineWrap, true);
             return objStatus;
         }
 
         [Fact]
-        public void NsfFileToExchange_WritesMailIntoTheUsersMailbox()
+        public void NsfFileToExchange_WritesEveryItemIntoItsFolderOfTheUsersMailbox()
         {
             ConvertNsf("jsmith");
-            Assert.Contains(XDocument.Load(Path.Combine(m_strExchange, "jsmith.pst")).Descendants("item"), i => (string)i.Attribute("class") == "IPM.Note");
+            Sample.AssertHoldsTheMailFile(XDocument.Load(Path.Combine(m_strExchange, "jsmith.pst")));
+        }
+
+        // A monthly meeting on one day of the month (one RepeatAdjust value) keeps its pattern in
+        // the mailbox and in the PST.
+        [Fact]
+        public void MonthlyMeetingOnOneDay_KeepsItsPatternInMailboxAndPst()
+        {
+            string strNsf = Sample.CopyMailFile(m_strFolder, "jsmith", "RepeatUnit\"><text>W<", "RepeatUnit\"><text>MD<", "RepeatAdjust\"><text>1<", "RepeatAdjust\"><text>6<");
+            ConvertNsf("jsmith", strNsf, new ExportFilterOptions { CalendarSelected = true }, false);
+            foreach (XDocument objStore in new[] { XDocument.Load(Path.Combine(m_strExchange, "jsmith.pst")), Sample.ConvertToPst(strNsf, new ExportFilterOptions { CalendarSelected = true }) })
+            {
+                XElement objPattern = objStore.Descendants("recurrence").Single();
+                Assert.Equal(new[] { "olRecursMonthly", "6" }, new[] { "RecurrenceType", "DayOfMonth" }.Select(n => Sample.Prop(objPattern, n)));
+            }
         }
 
         // HTML takes the body from the native reader; Disable Line Wrapper then has no plain text to unwrap.

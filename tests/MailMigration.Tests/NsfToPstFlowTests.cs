@@ -29,14 +29,19 @@ namespace PrinoVex.MailMigration.Tests
         {
             Ui.Click(p_objMain, "toolStrpMigrationBtn_Click");
             Ui.Click(p_objMain.pnlMainBody.Controls[0], "btnNext_Click");
-            var objBulk = (BulkMigrationUsrCntrl)p_objMain.pnlMainBody.Controls[0];
-            Ui.Call(objBulk, "BulkMigrationUsrCntrl_Load", null, EventArgs.Empty);
+            p_strAlerts = AddFilesAndNext((BulkMigrationUsrCntrl)p_objMain.pnlMainBody.Controls[0], p_arrFiles, null);
+            return p_objMain.pnlMainBody.Controls[0] as FilterUsrCntrl;
+        }
+
+        // Step 2: Add Files for each file, p_actBeforeNext, then Next; returns the alerts seen.
+        static string AddFilesAndNext(BulkMigrationUsrCntrl p_objBulk, string[] p_arrFiles, Action p_actBeforeNext)
+        {
+            Ui.Call(p_objBulk, "BulkMigrationUsrCntrl_Load", null, EventArgs.Empty);
                         string strAlerts = "";
             foreach (string strFile in p_arrFiles)
-                strAlerts += string.Join("|", Ui.Answering(f => f.GetType().FullName.Contains("MessageBox") ? DialogResult.OK : TypeFileName(f, strFile), () => Ui.Click(objBulk, "AddNsf_btn_Click")));
-            strAlerts += string.Join("|", Ui.Answering(f => DialogResult.OK, () => Ui.Click(objBulk, "ExportToPst_btn_Click")));
-            p_strAlerts = strAlerts;
-            return p_objMain.pnlMainBody.Controls[0] as FilterUsrCntrl;
+                strAlerts += string.Join("|", Ui.Answering(f => f.GetType().FullName.Contains("MessageBox") ? DialogResult.OK : TypeFileName(f, strFile), () => Ui.Click(p_objBulk, "AddNsf_btn_Click")));
+            if (p_actBeforeNext != null) p_actBeforeNext();
+            return strAlerts + string.Join("|", Ui.Answering(f => DialogResult.OK, () => Ui.Click(p_objBulk, "ExportToPst_btn_Click")));
         }
 
         // Mono's file dialog is a form: the name goes into its file name box, then Open/Save.
@@ -117,6 +122,20 @@ namespace PrinoVex.MailMigration.Tests
             Assert.Equal(p_bFirstIsLarge, objFilter == null);
             if (!p_bFirstIsLarge)
                 Assert.Equal(new[] { strSmall }, XDocument.Load(Directory.GetFiles(Application.StartupPath, "Migration*.xml").Single()).Root.Elements("NSF").Select(e => (string)e.Attribute("Path")));
+        }
+
+        // NSF file(s) to Exchange, Step 2 as the option step shows it: a file whose mailbox name is
+        // cleared is refused, and the criteria step is not shown.
+        [Fact]
+        public void NsfToExchange_FileWithoutMailboxName_IsRefusedAtStep2()
+        {
+            MainForm objMain = NewMainForm();
+            var objBulk = new BulkMigrationUsrCntrl(objMain, true, "NsfToExchange");
+            objMain.pnlMainBody.Controls.Clear();
+            objMain.pnlMainBody.Controls.Add(objBulk);
+            string strAlerts = AddFilesAndNext(objBulk, new[] { Sample.CopyMailFile(m_strFolder, "jdoe") }, () => Ui.Get<DataGridView>(objBulk, "NSfGridView").Rows[0].Cells[1].Value = "");
+            Assert.Contains("Please enter the mailbox names in the table corresponding to each NSF name.", strAlerts);
+            Assert.Same(objBulk, objMain.pnlMainBody.Controls[0]);
         }
 
         [Theory]

@@ -139,18 +139,18 @@ namespace PrinoVex.MailMigration.Tests
             }
         }
 
+        // The window's Load fills it; it is not shown, as Mono takes seconds to lay out a long log
+        // in a TextBox with some fonts.
         [Fact]
         public void CheckLogFile_ShowsTheLinesTheProgramLogged()
         {
             string strLine = "SettingsAndImportTests " + Guid.NewGuid();
             log4net.LogManager.GetLogger("SettingsAndImportTests").Error(strLine);
-            string strText = null;
-            Ui.Answering(f =>
+            using (FrmLog objLog = new FrmLog())
             {
-                if (f is FrmLog) strText = Ui.Get<TextBox>(f, "txtLog").Text;
-                return DialogResult.OK;
-            }, () => new FrmLog().ShowDialog());
-            Assert.Contains(strLine, strText);
+                Assert.Empty(Ui.Answering(f => DialogResult.OK, () => Ui.Call(objLog, "FrmLog_Load", null, EventArgs.Empty)));
+                Assert.Contains(strLine, Ui.Get<TextBox>(objLog, "txtLog").Text);
+            }
         }
 
         [Fact]

@@ -365,6 +365,13 @@ namespace PrinoVex.MailMigration
                 this.Enabled = false;
                 m_objMainForm.Enabled = false;
                 StartConversion();
+                // Mono ignores Close on a disabled form, so the Close of Cancel > Yes in the status
+                // window is done here, once the run has returned, with the form enabled again.
+                if (m_objMainForm.m_bIsCancel && !m_objMainForm.IsDisposed)
+                {
+                    m_objMainForm.Enabled = true;
+                    m_objMainForm.Close();
+                }
             }
             catch (Exception e)
             {

@@ -59,14 +59,14 @@ namespace PrinoVex.MailMigration.Tests
         }
 
         // The Notes interop the criteria step loads from the program folder (the test runner's here).
-        static string Export(FilterUsrCntrl p_objFilter, string p_strDest)
+        static string Export(FilterUsrCntrl p_objFilter, string p_strDest, DialogResult p_enuAnswer = DialogResult.OK)
         {
             string strInterop = Path.Combine(Application.StartupPath, "Assembly", "Default", "Interop.Domino.dll");
             Directory.CreateDirectory(Path.GetDirectoryName(strInterop));
             File.Copy(Path.Combine(Sample.Root, "src", "bin", "Assembly", "Default", "Interop.Domino.dll"), strInterop, true);
             IntPtr objHandle = p_objFilter.Handle;
             p_objFilter.selectDestinationFolder.SelectedPath = p_strDest;
-            return string.Join("|", Ui.Answering(f => DialogResult.OK, () => Ui.Click(p_objFilter, "exportBtn_Click")));
+            return string.Join("|", Ui.Answering(f => p_enuAnswer, () => Ui.Click(p_objFilter, "exportBtn_Click")));
         }
 
         static XElement Item(XDocument p_objPst, string p_strSubject)
@@ -183,20 +183,36 @@ namespace PrinoVex.MailMigration.Tests
             Assert.DoesNotContain(objPst.Descendants("folder"), f => (string)f.Attribute("name") == "Projects" || (string)f.Attribute("name") == "Sub");
         }
 
+        // Cancel in the status window while the file is exported (the main window disabled, as
+        // the run leaves it): No goes on to the end; Yes closes the program and keeps what the resume needs.
         [Theory]
         [InlineData(DialogResult.No, false)]
         [InlineData(DialogResult.Yes, true)]
-        public void StatusReportCancel_AsksAndKeepsTheWorkingFiles(DialogResult p_enuAnswer, bool p_bCancelled)
+        public void StatusReportCancel_DuringARun_AsksAndYesClosesTheProgramKeepingTheWorkingFiles(DialogResult p_enuAnswer, bool p_bCancelled)
         {
             MainForm objMain = NewMainForm();
+            Ui.Answering(f => DialogResult.OK, objMain.Show);
             string strAlerts;
-            ToCriteria(objMain, out strAlerts, Sample.CopyMailFile(m_strFolder, "jdoe"));
-            var objStatus = new StatusReport(objMain);
-            objStatus.Show();
-            Assert.Contains("Are you sure, you like to cancel the migration process ?", string.Join("|", Ui.Answering(f => p_enuAnswer, () => Ui.Click(objStatus, "btnCancel_Click"))));
+            FilterUsrCntrl objFilter = ToCriteria(objMain, out strAlerts, Sample.CopyMailFile(m_strFolder, "jdoe"));
+            Ui.Call(objFilter, "FilterUsrCntrl_Load", null, EventArgs.Empty);
+            bool bClicked = false;
+            objMain.EnabledChanged += delegate
+            {
+                StatusReport objStatus = Ui.Get<StatusReport>(objFilter, "m_objStatusReport");
+                if (!objMain.Enabled && objStatus != null && objStatus.Visible && !bClicked)
+                {
+                    bClicked = true;
+                    objStatus.BeginInvoke(new Action(() => Ui.Click(objStatus, "btnCancel_Click")));
+                }
+            };
+            string strDest = Directory.CreateDirectory(Path.Combine(m_strFolder, "out")).FullName;
+            Export(objFilter, strDest, p_enuAnswer);
             Assert.Equal(p_bCancelled, objMain.m_bIsCancel);
-            Assert.Equal(!p_bCancelled, objStatus.Visible);
-            Assert.True(File.Exists(Path.Combine(Application.StartupPath, "Migration.xml")) && File.Exists(Path.Combine(Application.StartupPath, "MaintainBulkData.lnf")));
+            Assert.Equal(p_bCancelled, objMain.IsDisposed);
+            Assert.Equal(!p_bCancelled, Ui.Get<StatusReport>(objFilter, "m_objStatusReport").Visible);
+            Assert.Equal(p_bCancelled ? "Inprogress" : "Done", (string)XDocument.Load(Directory.GetFiles(Application.StartupPath, "Migration*.xml").Single(f => !f.Contains("Report"))).Root.Element("NSF").Attribute("Status"));
+            Assert.True(File.Exists(Path.Combine(Application.StartupPath, "FilterData.lnf")) && File.Exists(Path.Combine(Application.StartupPath, "MaintainBulkData.lnf")));
+            objMain.Dispose();
         }
     }
 }

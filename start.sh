@@ -4,6 +4,7 @@ set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build src/MailMigration.csproj -v q -nologo
 stubs/start-directory.sh
+stubs/start-mail.sh
 export PATH="$PWD/stubs/bin:$PATH" MONO_IOMAP=all MONO_HELP_VIEWER="${MONO_HELP_VIEWER:-xchm}"
 export DOMINO_DATA="${DOMINO_DATA:-$PWD/data/domino}" EXCHANGE_DATA="${EXCHANGE_DATA:-$PWD/data/exchange}"
 mkdir -p "$DOMINO_DATA/Domino01/mail" "$EXCHANGE_DATA"

@@ -1,6 +1,8 @@
 using System;
+using System.Configuration;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Xunit;
@@ -106,6 +108,37 @@ namespace PrinoVex.MailMigration.Tests
             Assert.Equal(new[] { "jdoe", "5", "Done" }, new[] { "NSF_x0020_Path", "Mails", "Status" }.Select(n => (string)objRow.Element(n)));
             Assert.True(File.Exists(Path.Combine(Application.StartupPath, "RetainDates.xml")));
             Assert.True(File.Exists(Path.Combine(Application.StartupPath, "CurrMigrationReport.xml")));
+        }
+
+        // With an e-mail address configured, a migrated file sends "Migration Successfull" through the mail
+        // server stand-in (stubs/start-mail.sh, mails in /tmp/mailmigration-mail/mail).
+        [Fact]
+        public void NsfFileToPst_WithEmailAddress_SendsTheCompletionMail()
+        {
+            string strAddress = Guid.NewGuid().ToString("N") + "@corp.example";
+            Action<string> actSetAddress = strValue =>
+            {
+                Configuration objConfig = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+                objConfig.AppSettings.Settings["EmailAddress"].Value = strValue;
+                objConfig.Save(ConfigurationSaveMode.Modified);
+                ConfigurationManager.RefreshSection("appSettings");
+            };
+            actSetAddress(strAddress);
+            try
+            {
+                string strNsf = Sample.CopyMailFile(m_strFolder, "jdoe");
+                string strAlerts;
+                FilterUsrCntrl objFilter = ToCriteria(NewMainForm(), out strAlerts, strNsf);
+                Ui.Call(objFilter, "FilterUsrCntrl_Load", null, EventArgs.Empty);
+                Export(objFilter, Directory.CreateDirectory(Path.Combine(m_strFolder, "out")).FullName);
+                string strMail = Directory.GetFiles("/tmp/mailmigration-mail/mail", "*.eml").Select(File.ReadAllText).Single(m => m.Contains("To: " + strAddress));
+                Assert.Contains("Subject: Migration Successfull", strMail);
+                Assert.Contains(strNsf, Encoding.UTF8.GetString(Convert.FromBase64String(strMail.Substring(strMail.IndexOf("\r\n\r\n")))));
+            }
+            finally
+            {
+                actSetAddress("");
+            }
         }
 
         [Theory]

@@ -1,7 +1,9 @@
 using System;
 using System.Data;
 using System.Collections;
+using System.IO;
 using System.Windows.Forms;
+using System.Xml;
 using log4net;
 using PrinoVex.Gadgets;
 
@@ -47,6 +49,10 @@ namespace PrinoVex.MailMigration
             try
             {
                 dgvMailboxes.EndEdit();
+                // Migration.xml lists the mailboxes in the grid's order; the chosen Exchange mailbox is kept
+                // with each entry for a resume.
+                XmlDocument objMigrationXml = new XmlDocument();
+                objMigrationXml.Load(Path.Combine(Application.StartupPath, "Migration.xml"));
                 for (int i = 0; i < dgvMailboxes.Rows.Count; i++)
                 {
                     string strExchMailbox = Convert.ToString(dgvMailboxes.Rows[i].Cells[1].Value).Trim();
@@ -56,7 +62,9 @@ namespace PrinoVex.MailMigration
                         return;
                     }
                     m_objMailboxTable.Rows[i][3] = strExchMailbox;
+                    ((XmlElement)objMigrationXml.GetElementsByTagName("Mailbox")[i]).SetAttribute("ExchangeMailbox", strExchMailbox);
                 }
+                objMigrationXml.Save(Path.Combine(Application.StartupPath, "Migration.xml"));
                 m_objMainForm.pnlMainBody.Controls.Clear();
                 FilterUsrCntrl objFilterUsrCntrl = new FilterUsrCntrl(m_arrMailBoxes, m_objMailboxTable, m_strDominoServerName, m_strDominoPwd, m_bIsDemoVersion, m_strOptionSelected, m_objMainForm);
                 objFilterUsrCntrl.Dock = DockStyle.Fill;

@@ -1570,8 +1570,13 @@ namespace PrinoVex.MailMigration
                     m_objSelNsfDataTable = new DataTable();
                     for (int i = 0; i < 4; i++)
                         m_objSelNsfDataTable.Columns.Add(null, typeof(object));
-                    foreach (string strMailbox in m_arrMailBoxes)
-                        m_objSelNsfDataTable.Rows.Add(strMailbox, objNotesSession, objNotesSession.GetDatabase(m_strDominoServerName, "mail\\" + strMailbox + ".nsf", false), strMailbox);
+                    // Column 3 is the Exchange mailbox chosen for the entry, else its Domino name.
+                    foreach (XmlNode xndTemp in xNodeLst)
+                    {
+                        string strMailbox = xndTemp.Attributes["Name"].Value;
+                        if (m_arrMailBoxes.Contains(strMailbox))
+                            m_objSelNsfDataTable.Rows.Add(strMailbox, objNotesSession, objNotesSession.GetDatabase(m_strDominoServerName, "mail\\" + strMailbox + ".nsf", false), (xndTemp.Attributes["ExchangeMailbox"] ?? xndTemp.Attributes["Name"]).Value);
+                    }
                 }
             }
             catch (Exception ex)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -97,15 +98,29 @@ namespace PrinoVex.MailMigration.Tests
                 Assert.Contains(strClass, arrClasses);
         }
 
-        [Fact]
-        public void Resume_MigratesOnlyUnfinishedMailboxesWithTheSavedOptions()
+        // p_strExchange: for Domino to Exchange, the Exchange mailbox chosen for jdoe in the mapping grid.
+        [Theory]
+        [InlineData("DominoToPst", null)]
+        [InlineData("DominoToExchange", "jsmith")]
+        public void Resume_MigratesOnlyUnfinishedMailboxesWithTheSavedOptions(string p_strOption, string p_strExchange)
         {
             AddMailbox("asmith");
             AddMailbox("jdoe");
             string strDest = Sample.NewFolder();
+            Environment.SetEnvironmentVariable("EXCHANGE_DATA", strDest);
             // the cancelled run's working files, written by the program's own code
-            Ui.Call(new LogonUserControl(m_objMain, "DominoToPst", false), "createMigrationXmlFile", new ArrayList { "asmith", "jdoe" });
-            var objFirstRun = new FilterUsrCntrl(new ArrayList(), null, "SRV1", "any", false, "DominoToPst", m_objMain);
+            Ui.Call(new LogonUserControl(m_objMain, p_strOption, false), "createMigrationXmlFile", new ArrayList { "asmith", "jdoe" });
+            if (p_strExchange != null)
+            {
+                var objTable = new DataTable();
+                for (int i = 0; i < 4; i++) objTable.Columns.Add();
+                objTable.Rows.Add("asmith", null, null, "asmith");
+                objTable.Rows.Add("jdoe", null, null, "jdoe");
+                var objMapping = new DominoToExchangeMailboxList(m_objMain, new ArrayList { "asmith", "jdoe" }, objTable, "SRV1", "any", false, p_strOption);
+                Ui.Get<DataGridView>(objMapping, "dgvMailboxes").Rows[1].Cells[1].Value = p_strExchange;
+                Ui.Click(objMapping, "btnNext_Click");
+            }
+            var objFirstRun = new FilterUsrCntrl(new ArrayList(), null, "SRV1", "any", false, p_strOption, m_objMain);
             Ui.Call(objFirstRun, "updateDominoMigrationXML", "asmith.nsf", "Done");
             Ui.Call(objFirstRun, "updateDominoMigrationXML", "jdoe.nsf", "Inprogress");
             Ui.Set(objFirstRun, "m_strPathToSave", strDest);
@@ -115,8 +130,9 @@ namespace PrinoVex.MailMigration.Tests
             XDocument objXml = RunToEnd(new FilterUsrCntrl(m_objMain, true), false, null);
 
             Assert.Equal(new[] { "Done", "Done" }, objXml.Root.Elements("Mailbox").Select(e => (string)e.Attribute("Status")));
-            Assert.Equal(new[] { "jdoe.pst" }, Directory.GetFiles(strDest, "*.pst").Select(Path.GetFileName));
-            Assert.Equal(new[] { "IPM.Note" }, Classes(Path.Combine(strDest, "jdoe.pst")));
+            string strPst = (p_strExchange ?? "jdoe") + ".pst";
+            Assert.Equal(new[] { strPst }, Directory.GetFiles(strDest, "*.pst").Select(Path.GetFileName));
+            Assert.Equal(new[] { "IPM.Note" }, Classes(Path.Combine(strDest, strPst)));
         }
     }
 }

@@ -1,7 +1,7 @@
 # Stand-in for the mail server that the completion notice goes through (sendMail: port 587, STARTTLS,
 # a login). A small SMTP server on Debian's python3-aiosmtpd: it offers STARTTLS with the given
 # certificate, accepts any login, and saves each message it is given as one .eml file in the mail folder.
-# Usage: smtp_server.py <mail folder> <certificate> <key> [port]
+# Usage: smtp_server.py <mail folder> <certificate> <key>
 import asyncio
 import os
 import ssl
@@ -30,7 +30,6 @@ def accept_login(server, session, envelope, mechanism, auth_data):
 
 def main():
     folder, cert, key = sys.argv[1:4]
-    port = int(sys.argv[4]) if len(sys.argv) > 4 else 587
     os.makedirs(folder, exist_ok=True)
     context = ssl.create_default_context(ssl.Purpose.CLIENT_AUTH)
     # Mono's TLS handshake signs with SHA-1, which the default security level refuses.
@@ -41,7 +40,7 @@ def main():
     asyncio.set_event_loop(loop)
     factory = lambda: SMTP(handler, tls_context=context, require_starttls=True,
                            authenticator=accept_login, auth_require_tls=True)
-    loop.run_until_complete(loop.create_server(factory, "127.0.0.1", port))
+    loop.run_until_complete(loop.create_server(factory, "127.0.0.1", 587))
     loop.run_forever()
 
 

@@ -239,7 +239,7 @@ namespace PrinoVex.MailMigration.Tests
                 }
             };
             string strDest = Directory.CreateDirectory(Path.Combine(m_strFolder, "out")).FullName;
-            Export(objFilter, strDest, p_enuAnswer);
+            Assert.Contains("Are you sure, you like to cancel the migration process ?", Export(objFilter, strDest, p_enuAnswer));
             Assert.Equal(p_bCancelled, objMain.m_bIsCancel);
             Assert.Equal(p_bCancelled, objMain.IsDisposed);
             Assert.Equal(!p_bCancelled, Ui.Get<StatusReport>(objFilter, "m_objStatusReport").Visible);

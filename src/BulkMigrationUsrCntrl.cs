@@ -128,8 +128,14 @@ namespace PrinoVex.MailMigration
                 BinaryFormatter bfDeSerializer = new BinaryFormatter();
 
                 //Read from binary
-                objBulkMigration = (SerializeBulkMigrationClass)bfDeSerializer.Deserialize(ioStreamRead);
-                ioStreamRead.Close();
+                try
+                {
+                    objBulkMigration = (SerializeBulkMigrationClass)bfDeSerializer.Deserialize(ioStreamRead);
+                }
+                finally
+                {
+                    ioStreamRead.Close();
+                }
 
                 m_bIsDemoVersion = objBulkMigration.b_isDemoVer;
                 m_objSelNsfDataTable = null;
@@ -556,6 +562,8 @@ namespace PrinoVex.MailMigration
             catch (Exception ex)
             {
                 m_objLogFile.Error("Main Form : startProgressBar :  On " + ex.StackTrace + ex.Message);
+                this.Enabled = true;
+                f_objProgressForm.Close();
             }
 
         }
@@ -684,6 +692,8 @@ namespace PrinoVex.MailMigration
                 m_isUserDirectoryEntryNotFound = false;
                 DirectoryEntry dRootDse = null;
                 DirectoryEntry dirconnection = new DirectoryEntry("LDAP://rootDSE");
+                try
+                {
                 if (dirconnection.Properties["defaultNamingContext"].Value != null)
                 {
                     dRootDse = new DirectoryEntry("LDAP://" + (string)dirconnection.Properties["defaultNamingContext"].Value);
@@ -693,6 +703,13 @@ namespace PrinoVex.MailMigration
                 if (searcher != null)
                     if (searcher.FindOne() != null)
                         m_result = searcher.FindOne().GetDirectoryEntry();
+                }
+                finally
+                {
+                    if (dRootDse != null)
+                        dRootDse.Dispose();
+                    dirconnection.Dispose();
+                }
             }
             catch (System.Runtime.InteropServices.COMException ex)
             {
@@ -788,6 +805,7 @@ namespace PrinoVex.MailMigration
             catch (Exception ex)
             {
                 m_objLogFile.Error("LogonUserControl class -> createMigrationXmlFile() : " + ex.Message + ex.StackTrace);
+                throw;
             }
 
         }

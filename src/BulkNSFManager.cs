@@ -117,6 +117,7 @@ namespace PrinoVex.MailMigration
             catch (Exception ex)
             {
                 m_objLogFile.Error("BulkNSFManager class -> ConvertToPST() :  Stack Strace : " + ex.StackTrace + " Exception : " + ex.Message);
+                throw;
             }
         }
 
@@ -150,6 +151,7 @@ namespace PrinoVex.MailMigration
             catch (Exception ex)
             {
                 m_objLogFile.Error("BulkNSFManager class -> convertToExchangeServer() :  Stack Trace: " + ex.StackTrace + " Exception : " + ex.Message);
+                throw;
             }
         }
 

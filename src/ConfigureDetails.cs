@@ -35,12 +35,19 @@ namespace PrinoVex.MailMigration
             {
                 //parse AppSettings and set values
                 this.strConfigureEmailId = System.Configuration.ConfigurationManager.AppSettings["EmailAddress"];
-                // A malformed number throws here, so the password, Unicode and CN lines below are
-                // skipped and keep their defaults.
-                this.dConfigureThreadCnt = System.Convert.ToDecimal(System.Configuration.ConfigurationManager.AppSettings["ThreadPoolLimit"]);
                 this.strConfigureNotesPwd = System.Configuration.ConfigurationManager.AppSettings["NotesPassword"];
-                this.bConfigureUnicodeType = System.Convert.ToBoolean(System.Configuration.ConfigurationManager.AppSettings["IsUnicode"]);
                 this.strConfigureCNValue = System.Configuration.ConfigurationManager.AppSettings["ContactCNValue"];
+                // A malformed number is logged here and keeps its default; the Unicode line below still runs.
+                try
+                {
+                    this.dConfigureThreadCnt = System.Convert.ToDecimal(System.Configuration.ConfigurationManager.AppSettings["ThreadPoolLimit"]);
+                }
+                catch (System.Exception threadExp)
+                {
+                    m_objLogFile.Error("ConfigureDetails Class -> ConfigureDetails()[Constructor] :: " + threadExp.Message);
+                    m_objLogFile.Error("Stack Strace :: " + threadExp.StackTrace);
+                }
+                this.bConfigureUnicodeType = System.Convert.ToBoolean(System.Configuration.ConfigurationManager.AppSettings["IsUnicode"]);
             }
             catch (System.Exception exp)
             {

@@ -39,7 +39,7 @@ namespace PrinoVex.MailMigration
                 }
                 email.From = From;
 
-                email.ReplyTo = SendTo;
+                email.AddTo(SendTo, SendTo);
                 email.AddCC(CopyTo, CopyTo);
                 email.AddBcc(BlindCopyTo, BlindCopyTo);
                 email.EmailDate = DeliveredDate;

@@ -168,6 +168,7 @@ namespace PrinoVex.MailMigration
                                 this.m_bIsSuccessfull = true;
                                 base.Close();
                             }
+                            frm.Dispose();
                             break;
 
                         case "NO_ERROR":
@@ -183,6 +184,7 @@ namespace PrinoVex.MailMigration
             catch (Exception exception)
             {
                 m_objLogFile.Error("ExchangeDtlsForm class -> btnOk_Click() : " + exception.Message);
+                Util.ShowAlert(MessageClass.CompanyName, MessageClass.strAppTitle, "Unable to validate the Exchange details, please try again. \n\nError : " + exception.Message, Choice.OK, IconType.INFORMATION);
             }
         }
 
@@ -258,9 +260,9 @@ namespace PrinoVex.MailMigration
                 // in the path; txtNameofServer_KeyUp builds the same path, so both must change
                 // together.
                 string str = Application.StartupPath + @"\" + this.strSrzFilename;
-                // m_strExchVer is set only by btnOk_Click after all fields are filled; if Connect
-                // is pressed with an empty field it can still be null here.
-                this.m_objrdDSrzStore.StrSrzExchangeVersion = this.m_strExchVer;
+                // The version is read from the radio buttons so it matches the current selection
+                // even when a field is empty.
+                this.m_objrdDSrzStore.StrSrzExchangeVersion = this.rbtnExch2007.Checked ? "exch2007" : (this.rbtnExch2010.Checked ? "exch2010" : "exch2003");
                 // FileMode.Create truncates any earlier file, so only the most recent set of
                 // entries is kept. The password is never written.
                 FileStream serializationStream = new FileStream(str, FileMode.Create, FileAccess.Write);

@@ -120,7 +120,7 @@ namespace PrinoVex.MailMigration
                         if ((certificate.Subject == certificate.Issuer) &&
                            (status.Status == X509ChainStatusFlags.UntrustedRoot))
                         {
-                            // Self-signed certificates with an untrusted root are valid. 
+                            // Self-signed certificates with an untrusted root are not trusted. 
                             continue;
                         }
                         else
@@ -135,10 +135,9 @@ namespace PrinoVex.MailMigration
                     }
                 }
 
-                // When processing reaches this line, the only errors in the certificate chain are 
-                // untrusted root errors for self-signed certificates. These certificates are valid
-                // for default Exchange server installations, so return true.
-                return true;
+                // When processing reaches this line, the certificate chain was still reported
+                // as having errors, so the certificate is invalid and the method returns false.
+                return false;
             }
             else
             {

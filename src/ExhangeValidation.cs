@@ -114,6 +114,7 @@ namespace PrinoVex.MailMigration
 
                 m_objLogFile.Error("   -> Connected to server successfully");
                 deSearcher = new DirectorySearcher(entry);
+                deSearcher.PageSize = 1000;
                 m_objLogFile.Error(" -> Get the Directory Searcher Instance");
                 deSearcher.Filter = "(&(objectClass=user)(objectcategory=person))";
                 m_objLogFile.Error(" -> Filter the Direcotry Searcher Obejct");
@@ -182,24 +183,24 @@ namespace PrinoVex.MailMigration
                 foreach (SearchResult rs in srchResult)
                 {
 
-                    DirectoryEntry deTemp = rs.GetDirectoryEntry();
-                    if (deTemp.Properties["mail"].Value != null)
+                    using (DirectoryEntry deTemp = rs.GetDirectoryEntry())
+                    if (deTemp.Properties["mail"].Value != null && deTemp.Properties["homeMDB"].Value != null)
                     {
                         string strUserName = null;
                         string strMailNickName = null;
                         string strModDBName = null;
 
-                        // cn, mailNickname, homeMDB, homeMTA and msExchHomeServerName are assumed
-                        // present on every mail-enabled user; a missing one throws here, and the
-                        // outer catch turns that into an error code for the whole search.
+                        // Users without homeMDB are skipped. cn, homeMTA and msExchHomeServerName
+                        // are assumed present on every mailbox user; a missing one throws here, and
+                        // the outer catch turns that into an error code for the whole search.
                         strUserName = deTemp.Properties["cn"].Value.ToString();
-                        strMailNickName = deTemp.Properties["mailNickname"].Value.ToString();
+                        strMailNickName = Convert.ToString(deTemp.Properties["mailNickname"].Value);
                         strModDBName = deTemp.Properties["homeMDB"].Value.ToString();
 
-                        // A substring match on the whole homeMDB distinguished name, so a store
-                        // name that appears inside another store's name, or in the server or group
-                        // part of the path, also counts as a match.
-                        if (strModDBName.Contains(p_strMailStoreName))
+                        // The store must equal the first RDN of homeMDB, ignoring case, as in the
+                        // other queries.
+                        string[] strServerName = strModDBName.Split(',');
+                        if (strServerName[0].Equals("CN=" + p_strMailStoreName, StringComparison.OrdinalIgnoreCase))
                         {
                             if (isGroupMBFound == false)
                             {
@@ -239,6 +240,13 @@ namespace PrinoVex.MailMigration
                      ex.Message + " Stack Strace : " + ex.StackTrace);
 
                 return strFunReturnValue;
+            }
+            finally
+            {
+                srchResult.Dispose();
+                deSearcher.Dispose();
+                entryGrpEntry.Dispose();
+                entry.Dispose();
             }
             #endregion
         }
@@ -286,6 +294,7 @@ namespace PrinoVex.MailMigration
                 m_objLogFile.Debug(" strDomainName : " + p_strDomainName);
 
                 // Gets the users in the CN=Users Folder to identify the Server Name Block
+                using (entry)
                 foreach (DirectoryEntry de in entry.Children)
                 {
                     try
@@ -393,13 +402,14 @@ namespace PrinoVex.MailMigration
                 // container, for the same first-RDN store match.
                 entry = new DirectoryEntry("LDAP://" + p_strServerName, p_strUsrName, p_strPwd, AuthenticationTypes.Secure);
                 DirectorySearcher deSearcher = new DirectorySearcher(entry);
+                deSearcher.PageSize = 1000;
                 deSearcher.Filter = "(&(objectClass=user)(objectcategory=person))";
 
 
                 #region Get Group Mailbox LDAP Path
                 // The bind and credentials are checked here; failures fall into the outer catch
                 // and become status codes without a further fallback.
-                SearchResultCollection srchResult = deSearcher.FindAll();
+                using (SearchResultCollection srchResult = deSearcher.FindAll())
 
                 #endregion
                 #endregion
@@ -408,7 +418,7 @@ namespace PrinoVex.MailMigration
                 foreach (SearchResult rs in srchResult)
                 {
 
-                    DirectoryEntry deTemp = rs.GetDirectoryEntry();
+                    using (DirectoryEntry deTemp = rs.GetDirectoryEntry())
                     try
                     {
 
@@ -427,10 +437,10 @@ namespace PrinoVex.MailMigration
                             {
                                 if (isGroupMBFound == false)
                                 {
-                                    isGroupMBFound = true;
                                     m_strHomeMDBPath = strModDBName;
                                     m_strHomeMTAPath = deTemp.Properties["homeMTA"].Value.ToString();
                                     m_strExchHomeServerName = deTemp.Properties["msExchHomeServerName"].Value.ToString();
+                                    isGroupMBFound = true;
                                 }
                             }
                         }

@@ -192,7 +192,8 @@ namespace PrinoVex.MailMigration
                     }
                     else
                     {
-                        m_objLogFile.Debug("Database is null");
+                        m_objLogFile.Error("Database is null");
+                        m_statusReport.Invoke(new AuthenticateDelegate(authenticateStatus), "error", strNsfFileName);
                     }
                 }
                 else
@@ -201,6 +202,21 @@ namespace PrinoVex.MailMigration
                     m_statusReport.Invoke(new AuthenticateDelegate(authenticateStatus), "error", strNsfFileName);
                 }
 
+            }
+            catch (Exception ex)
+            {
+                m_objLogFile.Error("ReadNSFProperties class : start() : " + ex.Message);
+                m_objLogFile.Error("Stack Strace :: " + ex.StackTrace);
+                try
+                {
+                    m_statusReport.Invoke(new AuthenticateDelegate(authenticateStatus), "error", Path.GetFileNameWithoutExtension(p_nsfPath));
+                }
+                catch (Exception)
+                {
+                }
+            }
+            finally
+            {
                 try
                 {
 
@@ -214,12 +230,6 @@ namespace PrinoVex.MailMigration
                 catch (Exception)
                 {
                 }
-
-            }
-            catch (Exception ex)
-            {
-                m_objLogFile.Error("ReadNSFProperties class : start() : " + ex.Message);
-                m_objLogFile.Error("Stack Strace :: " + ex.StackTrace);
             }
         }
 

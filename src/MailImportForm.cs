@@ -451,12 +451,6 @@ namespace PrinoVex.MailMigration
                         // Read the contents of the .MSG file
                         readMSG(strMsgFilePath);
 
-                        // Commas become semicolons so the stored list is split into separate
-                        // recipients when assigned.
-                        m_strToValue = m_strToValue.Replace(",", ";");
-                        m_strCcValue = m_strCcValue.Replace(",", ";");
-                        m_strBCcValue = m_strBCcValue.Replace(",", ";");
-
                         // Import the .MSG file into the destination folder
                         RDOItems objItems = m_objDestFolder.Items;
                         RDOMail objMail = objItems.Add(m_objDestFolder.DefaultItemType);
@@ -608,6 +602,16 @@ namespace PrinoVex.MailMigration
                 // Load pst file
                 loadPstFile();
 
+                // Stop if the PST file could not be opened
+                if (m_objDstRdoPstStr == null)
+                {
+                    Util.ShowAlert(MessageClass.CompanyName,
+                        MessageClass.strAppTitle, "The selected PST file could not be opened.",
+                        Choice.OK, IconType.INFORMATION);
+                    btnImport.Enabled = true;
+                    return;
+                }
+
                 // Import the .MSG files 
                 importMSGFiles();
 
@@ -629,6 +633,19 @@ namespace PrinoVex.MailMigration
                     "btnImport_Click() :: " + ex.Message);
                 m_objLogFile.Error("Stack Strace :: " + ex.StackTrace);
                 return;
+            }
+            finally
+            {
+                if (m_objDstRdoSession != null)
+                {
+                    if (m_objDstRdoSession.LoggedOn)
+                    {
+                        m_objDstRdoSession.Logoff();
+                    }
+                    m_objDstRdoSession = null;
+                    m_objDstRdoPstStr = null;
+                    m_objDestFolder = null;
+                }
             }
         }
 
@@ -684,14 +701,15 @@ namespace PrinoVex.MailMigration
                         // cached value keeps what was set before this call.
                         if (hr == 0)
                         {
+                            stat = arrstat[0];
                             // The loop ends only when Next returns 1 (no more elements); any other
                             // failing code keeps it running with the last stat.
                             while (hr != 1)
                             {
 
                                 // The first pass uses the element fetched before the loop, because
-                                // Next fills arrstat and stat is copied from arrstat[0] only at
-                                // the end of each pass.
+                                // Next fills arrstat and stat is copied from arrstat[0] before the
+                                // loop and at the end of each pass.
                                 string strName = stat.pwcsName;
 
                                 /*Confirm the MSG Property Stream*/

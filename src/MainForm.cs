@@ -23,6 +23,7 @@ namespace PrinoVex.MailMigration
         public bool m_bIsCancel = false;       
         public static ILog m_objLogFile = LogManager.GetLogger("MainForm class");
         public ConfigureDetails m_objConfigureDtls;
+        private OptionUsrControls m_objMigratePage = null;
 
         #endregion
 
@@ -117,7 +118,7 @@ namespace PrinoVex.MailMigration
                                     // The marker file is created even when registration returned
                                     // false. After that, setup never runs automatically again, and
                                     // the only way to retry is the RegisterLotusCOM menu item.
-                                    fileInfos.Create();
+                                    fileInfos.Create().Dispose();
                                 }
                                 else
                                 {
@@ -306,6 +307,9 @@ namespace PrinoVex.MailMigration
                 // Clear removes the controls but does not dispose them. The designer's WelCome
                 // control survives this and can be re-added by the Home button.
                 pnlMainBody.Controls.Clear();                     
+                if (m_objMigratePage != null)
+                    m_objMigratePage.Dispose();
+                m_objMigratePage = objUserControl;
       
                 pnlMainBody.Controls.Add(objUserControl);
                 MessageClass.objMailForm = this;

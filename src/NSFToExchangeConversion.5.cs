@@ -39,14 +39,11 @@ namespace PrinoVex.MailMigration
                 // their encryption items.
                 _EInboxView = _EncryptionDatabase.GetView("($Inbox)");
 
-                // Without an inbox view the method returns before the sent view is looked at, so
-                // sent documents are then left untouched.
-                if (_EInboxView == null)
-                {
-                    return;
-                }
-
-                _EDocInbox = _EInboxView.GetFirstDocument();
+                // Without an inbox view the inbox walk is skipped, so the sent view is still
+                // cleared.
+                _EDocInbox = null;
+                if (_EInboxView != null)
+                    _EDocInbox = _EInboxView.GetFirstDocument();
 
                 while (_EDocInbox != null)
                 {
@@ -90,7 +87,6 @@ namespace PrinoVex.MailMigration
                 }
                 // The fields are cleared so these objects are no longer reachable from this
                 // instance once the pass is over.
-                _EncryptionNotesSession = null;
                 _EDocSent = null;
                 _ESentView = null;
                 _EDocInbox = null;
@@ -107,6 +103,19 @@ namespace PrinoVex.MailMigration
                 // Only the stack trace and path are logged, not the exception message.
                 m_objLogFile.Error(" NSF Class: RemoveEncryption()  :" + ex.StackTrace.ToString() + "File " + nsfPath);
 
+            }
+            finally
+            {
+                if (_EncryptionDatabase != null)
+                {
+                    Marshal.ReleaseComObject(_EncryptionDatabase);
+                }
+                _EncryptionDatabase = null;
+                if (_EncryptionNotesSession != null)
+                {
+                    Marshal.ReleaseComObject(_EncryptionNotesSession);
+                }
+                _EncryptionNotesSession = null;
             }
         }
         #endregion
@@ -154,6 +163,9 @@ namespace PrinoVex.MailMigration
 
                     if (_InboxView != null)
                     {
+                        // This name goes into the folder report.
+                        m_strNsfFolderPath = "Inbox";
+
                         // The message goes into the mailbox's default Inbox when Redemption
                         // returns one. A folder is created only when no default exists.
                         m_objDestFolder = m_objExchMailBox.GetDefaultFolder(rdoDefaultFolders.olFolderInbox);
@@ -167,9 +179,6 @@ namespace PrinoVex.MailMigration
 
                         if (_DocInbox != null)
                         {
-                            // This name goes into the folder report, so it is set only once the
-                            // view has at least one document.
-                            m_strNsfFolderPath = "Inbox";
 
                             // The counters and list are reset for each folder, because the same
                             // variables are reused by all five sections.
@@ -268,18 +277,15 @@ namespace PrinoVex.MailMigration
                                         // GetNextDocument returns null at the end of the view.
                                         // That null ends the walk.
                                         _DocInbox = _InboxView.GetNextDocument(_DocInbox);
+                                        // Each visited document is released at once, the last one
+                                        // too, so the number of live COM references stays flat
+                                        // however large the folder is.
+                                        Marshal.ReleaseComObject(objOldMessage);
 
-                                        // When the view is exhausted the loop leaves before the
-                                        // release below, so the last document is still live here;
-                                        // the release after the loop takes care of it.
                                         if (_DocInbox == null)
                                         {
                                             break;
                                         }
-                                        // Each visited document is released at once, so the number
-                                        // of live COM references stays flat however large the
-                                        // folder is.
-                                        Marshal.ReleaseComObject(objOldMessage);
                                         iCount++;
                                     }
                                 }
@@ -367,6 +373,9 @@ namespace PrinoVex.MailMigration
 
                         if (_SentView != null)
                         {
+                            // This name goes into the folder report.
+                            m_strNsfFolderPath = "Sent";
+
                             // The destination is the mailbox's default Sent Items folder.
                             m_objDestFolder = m_objExchMailBox.GetDefaultFolder(rdoDefaultFolders.olFolderSentMail);
 
@@ -379,8 +388,6 @@ namespace PrinoVex.MailMigration
 
                             if (_DocSent != null)
                             {
-                                m_strNsfFolderPath = "Sent";
-
                                 iFolderCount = 0;
                                 iCount = 0;
                                 iCount = 0;
@@ -455,12 +462,12 @@ namespace PrinoVex.MailMigration
 
                                             objOldMessage = _DocSent;
                                             _DocSent = _SentView.GetNextDocument(_DocSent);
+                                            Marshal.ReleaseComObject(objOldMessage);
 
                                             if (_DocSent == null)
                                             {
                                                 break;
                                             }
-                                            Marshal.ReleaseComObject(objOldMessage);
                                             iCount++;
                                         }
                                     }
@@ -625,12 +632,12 @@ namespace PrinoVex.MailMigration
 
                                         objOldMessage = _DocDrafts;
                                         _DocDrafts = _DraftsView.GetNextDocument(_DocDrafts);
+                                        Marshal.ReleaseComObject(objOldMessage);
 
                                         if (_DocDrafts == null)
                                         {
                                             break;
                                         }
-                                        Marshal.ReleaseComObject(objOldMessage);
                                         iCount++;
                                     }
                                 }
@@ -794,12 +801,12 @@ namespace PrinoVex.MailMigration
 
                                             objOldMessage = _DocTrash;
                                             _DocTrash = _TrashView.GetNextDocument(_DocTrash);
+                                            Marshal.ReleaseComObject(objOldMessage);
 
                                             if (_DocTrash == null)
                                             {
                                                 break;
                                             }
-                                            Marshal.ReleaseComObject(objOldMessage);
                                             iCount++;
                                         }
                                     }
@@ -952,12 +959,12 @@ namespace PrinoVex.MailMigration
 
                                         objOldMessage = _DocJunk;
                                         _DocJunk = _JunkMailsView.GetNextDocument(_DocJunk);
+                                        Marshal.ReleaseComObject(objOldMessage);
 
                                         if (_DocJunk == null)
                                         {
                                             break;
                                         }
-                                        Marshal.ReleaseComObject(objOldMessage);
                                         iCount++;
                                     }
                                 }

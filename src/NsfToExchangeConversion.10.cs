@@ -55,6 +55,10 @@ namespace PrinoVex.MailMigration {
                                 System.Configuration.ConfigurationManager.AppSettings["ExchangeServerName"].ToString());
                                 m_objLogFile.Debug("Success");
                             }
+                            else
+                            {
+                                throw new InvalidOperationException("ExchangeServerName app setting is not set");
+                            }
                         }
                         catch (Exception e1)
                         {
@@ -133,23 +137,25 @@ namespace PrinoVex.MailMigration {
         {
             string legacyExchangeDn = null;
             string homeMdb = null;
+            DirectoryEntry entry = null;
+            DirectoryEntry root = null;
+            DirectorySearcher searcher = null;
+            DirectoryEntry de = null;
             try
             {
-                DirectoryEntry entry = null;
                 // rootDSE gives the default naming context of the current domain. If it has none,
                 // entry stays null and the searcher is built on a null root.
-                DirectoryEntry root = new DirectoryEntry("LDAP://rootDSE");
+                root = new DirectoryEntry("LDAP://rootDSE");
 
                 if (root.Properties["defaultNamingContext"].Value != null)
                 {
                     entry = new DirectoryEntry("LDAP://" + root.Properties["defaultNamingContext"].Value);
                 }
 
-                DirectorySearcher searcher = new DirectorySearcher(entry);
+                searcher = new DirectorySearcher(entry);
                 // We want to search for a user (samaccountname is what I used in this example, but you can easily find users by any key you want
                 searcher.Filter = "(&(objectClass=USER)(sAMAccountName=" + escapeLdapFilterValue(p_strMailBoxUsrName) + "))";
 
-                DirectoryEntry de = null;
                 if (searcher != null)
                     if (searcher.FindOne() != null)
                         de = searcher.FindOne().GetDirectoryEntry();
@@ -158,7 +164,7 @@ namespace PrinoVex.MailMigration {
                 {
                     // here I can query the entry for properties (de.Properties["PROPERTYNAME"].Value)
 
-                    string displayName = de.Properties["displayName"].Value.ToString();
+                    string displayName = Convert.ToString(de.Properties["displayName"].Value);
                     m_objLogFile.Debug("searced User is " + displayName);
 
                     legacyExchangeDn = de.Properties["legacyExchangeDN"].Value.ToString();
@@ -206,7 +212,27 @@ namespace PrinoVex.MailMigration {
             }
             catch (Exception e)
             {
-
+                m_objLogFile.Error("NsfToExchangeConversion class -> getLegacyExchangeDN() : " + e.Message);
+                m_objLogFile.Error("Stack Trace ::" + e.StackTrace);
+            }
+            finally
+            {
+                if (de != null)
+                {
+                    de.Dispose();
+                }
+                if (searcher != null)
+                {
+                    searcher.Dispose();
+                }
+                if (entry != null)
+                {
+                    entry.Dispose();
+                }
+                if (root != null)
+                {
+                    root.Dispose();
+                }
             }
             // exchServerName is assigned on every path out of the method, as an out parameter must
             // be, including after a swallowed exception.
@@ -540,7 +566,7 @@ namespace PrinoVex.MailMigration {
                             case "HTML":
                                 objMail.DownloadPictures = true;
                                 objMail.BodyFormat = 2;
-                                objMail.Body = Body;
+                                objMail.HTMLBody = Body;
                                 break;
                             case "PLAINTEXT":
                                 objMail.Body = Body;
@@ -633,7 +659,7 @@ namespace PrinoVex.MailMigration {
                     m_objLogFile.Error("NsfToExchangeConversion class -> createMailItem() : " + inner.Message);
                     m_objLogFile.Error("Stack Strace : " + inner.StackTrace);
                     m_objLogFile.Error("");
-                    m_objLogFile.Error("Folder Name   :: " + m_objDestFolder.Name.ToString());
+                    m_objLogFile.Error("Folder Name   :: " + (m_objDestFolder != null ? m_objDestFolder.Name : ""));
                     m_objLogFile.Error(" Subject Name :: " + Subject.ToString());
                 }
             }

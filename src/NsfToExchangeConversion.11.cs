@@ -179,6 +179,11 @@ namespace PrinoVex.MailMigration
                 Marshal.ReleaseComObject(objItems);
                 }
                 objItems=null;
+                if(objFoundItem!=null)
+                {
+                Marshal.ReleaseComObject(objFoundItem);
+                }
+                objFoundItem=null;
             } 
         }
 
@@ -667,17 +672,19 @@ namespace PrinoVex.MailMigration
                         {
                             // The pattern start is taken from the first date that is not MinValue,
                             // in the order RepeatStartDate, RepeatInstStartDateTime,
-                            // CalendarStartDateTime. In the last two cases dtRepeatStartTime stays
-                            // MinValue.
+                            // CalendarStartDateTime. In the last two cases dtRepeatStartTime takes
+                            // the same value.
                             if (DateTime.MinValue == (DateTime)p_objDataRow["RepeatStartDate"])
                             {
                                 if (DateTime.MinValue == (DateTime)p_objDataRow["RepeatInstStartDateTime"])
                                 {
-                                    p_objRecPattern.PatternStartDate = (DateTime)p_objDataRow["CalendarStartDateTime"];
+                                    dtRepeatStartTime = (DateTime)p_objDataRow["CalendarStartDateTime"];
+                                    p_objRecPattern.PatternStartDate = dtRepeatStartTime;
                                 }
                                 else
                                 {
-                                    p_objRecPattern.PatternStartDate = (DateTime)p_objDataRow["RepeatInstStartDateTime"];
+                                    dtRepeatStartTime = (DateTime)p_objDataRow["RepeatInstStartDateTime"];
+                                    p_objRecPattern.PatternStartDate = dtRepeatStartTime;
                                 }
                             }
                             else
@@ -739,9 +746,11 @@ namespace PrinoVex.MailMigration
                             case "Y":
                                 createYearly(ref p_objRecPattern, p_objDataRow);
                                 break;
+                            // The custom branch saves standalone copies; the item built here is
+                            // released without being saved.
                             default:
                                 setCustomReccurrance(p_objDataRow, str_dispRepeatDateList);
-                                break;
+                                return;
                         }
                         if (p_objDataRow["RepeatHow"] != DBNull.Value)
                             p_strRepeatFreq = p_objDataRow["RepeatHow"].ToString();
@@ -884,6 +893,11 @@ namespace PrinoVex.MailMigration
             }
             finally
             {
+                if (p_objRecPattern != null)
+                {
+                    Marshal.ReleaseComObject(p_objRecPattern);
+                }
+                p_objRecPattern = null;
                 if (p_objAppointItem != null)
                 {
                     Marshal.ReleaseComObject(p_objAppointItem);

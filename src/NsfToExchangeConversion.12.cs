@@ -31,10 +31,10 @@ namespace PrinoVex.MailMigration
             DateTime StartTime = (DateTime)p_objDataRow["StartTime"];
             DateTime EndTime = (DateTime)p_objDataRow["EndTime"];
 
-            // The start and end both take their calendar day from CustomRepeatDate. Only the time
-            // of day comes from the row.
+            // The start takes its calendar day from CustomRepeatDate, and the end keeps the row's
+            // day gap after it when both times are set. Only the time of day comes from the row.
             DateTime sDate = CustomRepeatDate;
-            DateTime eDate = CustomRepeatDate;
+            DateTime eDate = (StartTime == DateTime.MinValue || EndTime == DateTime.MinValue) ? CustomRepeatDate : CustomRepeatDate.AddDays((EndTime.Date - StartTime.Date).Days);
 
             try
             {
@@ -119,8 +119,8 @@ namespace PrinoVex.MailMigration
                 // Example: a StartTime of 09:30:00 on any day and a CustomRepeatDate of day D give
                 // D at 09:30:00. Milliseconds are dropped.
                 DateTime newStartTime = new DateTime(sDate.Year, sDate.Month, sDate.Day, StartTime.Hour, StartTime.Minute, StartTime.Second);
-                // Uses the same repeat day as the start. With an EndTime of 10:15:00, the result
-                // is D at 10:15:00.
+                // Uses the repeat day plus the row's day gap. With an EndTime of 10:15:00 on the
+                // start day, the result is D at 10:15:00.
                 DateTime newEndTime = new DateTime(eDate.Year, eDate.Month, eDate.Day, EndTime.Hour, EndTime.Minute, EndTime.Second);
 
                 objAppointment.Start = newStartTime;
@@ -345,9 +345,9 @@ namespace PrinoVex.MailMigration
                 else
                     m_objLogFile.Debug("RepeatHow field is null.");
 
-                // The end-date arithmetic below always starts from the pattern's StartTime.
-                AddedDate = objRecurrence.StartTime;
-                ToEnddate = objRecurrence.StartTime;
+                // The end-date arithmetic below always starts from the pattern's PatternStartDate.
+                AddedDate = objRecurrence.PatternStartDate;
+                ToEnddate = objRecurrence.PatternStartDate;
 
 
                 objRecurrence.RecurrenceType = Redemption.rdoRecurrenceType.olRecursDaily;
@@ -393,7 +393,7 @@ namespace PrinoVex.MailMigration
                                 // When a date list is given, its entry count wins over RepeatFor.
                                 // Example: "a,b,c" gives 3 occurrences even if RepeatFor is 5. A
                                 // RepeatFor of 0 or less sets nothing.
-                                objRecurrence.Occurrences = PatternDateList != null && PatternDateList.Length > 0 ? PatternDateList.Length : iRepFor;
+                                objRecurrence.Occurrences = PatternDateList != null && PatternDateList.Length > 0 ? PatternDateList.Length : (iRepFor + objRecurrence.Interval - 1) / objRecurrence.Interval;
                             }
                             break;
                         case "W":

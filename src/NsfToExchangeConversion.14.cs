@@ -119,17 +119,20 @@ namespace PrinoVex.MailMigration
             try
             {
                 System.Windows.Forms.Application.DoEvents();
-                DirectoryEntry objDirEtry = new DirectoryEntry("LDAP://" + m_strServerName,
-                    m_strExchUserName, m_strExchPassword, AuthenticationTypes.Secure);
-
-                DirectorySearcher objDirSrch = new DirectorySearcher(objDirEtry);
+                using (DirectoryEntry objDirEtry = new DirectoryEntry("LDAP://" + m_strServerName,
+                    m_strExchUserName, m_strExchPassword, AuthenticationTypes.Secure))
+                using (DirectorySearcher objDirSrch = new DirectorySearcher(objDirEtry))
+                {
                 objDirSrch.Filter = "(&(objectClass=user)(objectcategory=person))";
-                SearchResultCollection colSearchResult = objDirSrch.FindAll();
+                using (SearchResultCollection colSearchResult = objDirSrch.FindAll())
+                {
                 DirectoryEntry deSearch;
                 foreach (SearchResult items in colSearchResult)
                 {
                     System.Windows.Forms.Application.DoEvents();
                     deSearch = items.GetDirectoryEntry();
+                    using (deSearch)
+                    {
 
                     // Only entries with a mail value are compared; an entry with mail but no
                     // mailNickname throws here and ends the whole search through the catch below,
@@ -145,7 +148,10 @@ namespace PrinoVex.MailMigration
 
                         }
                     }
+                    }
                     System.Windows.Forms.Application.DoEvents();
+                }
+                }
                 }
 
             }
@@ -190,10 +196,10 @@ namespace PrinoVex.MailMigration
                                     if (deSearch.Properties["mailNickname"].Value.ToString().ToUpper() == p_strMailboxName.ToUpper() 
                                         || deSearch.Properties["userPrincipalName"].Value.ToString().ToUpper() == p_strMailboxName.ToUpper())
                                     {
-                                             bFound = true;
                                         // legacyExchangeDN stays null whenever bFound is false,
                                         // including when the bind or enumeration fails.
                                         legacyExchangeDN = deSearch.Properties["legacyExchangeDN"].Value.ToString();
+                                             bFound = true;
                                         break;
                                     }
                                 }
@@ -765,10 +771,12 @@ namespace PrinoVex.MailMigration
                 objSmtpClient.Credentials = new System.Net.NetworkCredential("notifier@mailer.example", "SMTP_PASSWORD");
                 objSmtpClient.Host = smtpServerName;
                 objSmtpClient.DeliveryMethod = System.Net.Mail.SmtpDeliveryMethod.Network;
-                // int.MaxValue milliseconds is about 24.8 days, so Send blocks the calling thread
-                // until the server answers or the connection drops.
-                objSmtpClient.Timeout = int.MaxValue;
-                objSmtpClient.Send(objMessage);
+                // The default timeout of 100 seconds bounds how long Send blocks the calling thread.
+                using (objMessage)
+                using (objSmtpClient)
+                {
+                    objSmtpClient.Send(objMessage);
+                }
             }
             catch (System.Exception exp)
             {

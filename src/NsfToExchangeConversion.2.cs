@@ -165,7 +165,7 @@ namespace PrinoVex.MailMigration
                             
                         i++;
 
-                        // Every GetItemValue result is read at index [0] with no length check. An
+                        // Some GetItemValue results are read at index [0] with no length check. An
                         // item with no values throws, and the outer catch then ends the whole
                         // group loop rather than skipping just this document.
                         var siAvailableForDirSync = (object[])_GroupDoc.GetItemValue("AvailableForDirSync");
@@ -220,37 +220,37 @@ namespace PrinoVex.MailMigration
                             siCategories = "";
                         }
 
-                        string Comment = ((object[])_GroupDoc.GetItemValue("Comment"))[0] as string;
+                        string Comment = GetFirstItemString(_GroupDoc, "Comment");
 
-                        string DisplayName = ((object[])_GroupDoc.GetItemValue("DisplayName"))[0] as string;
+                        string DisplayName = GetFirstItemString(_GroupDoc, "DisplayName");
 
-                        string strComment = ((object[])_GroupDoc.GetItemValue("Comment"))[0] as string;
+                        string strComment = GetFirstItemString(_GroupDoc, "Comment");
 
-                        string strDisplayName = ((object[])_GroupDoc.GetItemValue("DisplayName"))[0] as string;
+                        string strDisplayName = GetFirstItemString(_GroupDoc, "DisplayName");
                         
                         
-                        string strdspCategory = ((object[])_GroupDoc.GetItemValue("dspCategory"))[0] as string;
+                        string strdspCategory = GetFirstItemString(_GroupDoc, "dspCategory");
                         
-                        string strdspDesc = ((object[])_GroupDoc.GetItemValue("dspDesc"))[0] as string;
+                        string strdspDesc = GetFirstItemString(_GroupDoc, "dspDesc");
                         
-                        string strdspMembers = ((object[])_GroupDoc.GetItemValue("dspMembers"))[0] as string;
+                        string strdspMembers = GetFirstItemString(_GroupDoc, "dspMembers");
                         
-                        string strdspOwners = ((object[])_GroupDoc.GetItemValue("dspOwners"))[0] as string;
+                        string strdspOwners = GetFirstItemString(_GroupDoc, "dspOwners");
                         
-                        string strdspSync = ((object[])_GroupDoc.GetItemValue("dspSync"))[0] as string;
+                        string strdspSync = GetFirstItemString(_GroupDoc, "dspSync");
                         
-                        string strForm = ((object[])_GroupDoc.GetItemValue("Form"))[0] as string;
+                        string strForm = GetFirstItemString(_GroupDoc, "Form");
                         
-                        string strGroupTitle = ((object[])_GroupDoc.GetItemValue("GroupTitle"))[0] as string;
-                        
-
-                        string strGroupType = ((object[])_GroupDoc.GetItemValue("GroupType"))[0] as string;
+                        string strGroupTitle = GetFirstItemString(_GroupDoc, "GroupTitle");
                         
 
-                        string strISNEWDOC = ((object[])_GroupDoc.GetItemValue("ISNEWDOC"))[0] as string;
+                        string strGroupType = GetFirstItemString(_GroupDoc, "GroupType");
                         
 
-                        string strListDescription = ((object[])_GroupDoc.GetItemValue("ListDescription"))[0] as string;
+                        string strISNEWDOC = GetFirstItemString(_GroupDoc, "ISNEWDOC");
+                        
+
+                        string strListDescription = GetFirstItemString(_GroupDoc, "ListDescription");
 
 
                         var siListName = (object[])_GroupDoc.GetItemValue("ListName");
@@ -366,6 +366,12 @@ namespace PrinoVex.MailMigration
                 m_objLogFile.Error("NsfToExchangeConversion class -> getGroupTable() : " + errMsg.Message);
                 m_objLogFile.Error(" Stack Strace :: " + errMsg.StackTrace);
             }
+        }
+
+        private string GetFirstItemString(NotesDocument p_objDoc, string p_strItemName)
+        {
+            object[] arrValues = p_objDoc.GetItemValue(p_strItemName) as object[];
+            return (arrValues != null && arrValues.Length > 0) ? arrValues[0] as string : null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

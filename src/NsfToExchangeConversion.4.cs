@@ -529,20 +529,26 @@ namespace PrinoVex.MailMigration
                     DataRow drLocalRow = ToDoTable.Rows[0];
                     if (drLocalRow != null)
                     {
-                        // Check whether TODOTask already Exist or not in the list
-                        if (m_objListOfToDoUNID.Contains(strAPPT_UNID))
+                        try
                         {
-                            // Skip creating the task again.
-                        }
-                        else
-                        {
-                            createTaskItem(drLocalRow);
-                            if (strAPPT_UNID != "")
+                            // Check whether TODOTask already Exist or not in the list
+                            if (m_objListOfToDoUNID.Contains(strAPPT_UNID))
                             {
-                                m_objListOfToDoUNID.Add(strAPPT_UNID);
+                                // Skip creating the task again.
+                            }
+                            else
+                            {
+                                createTaskItem(drLocalRow);
+                                if (strAPPT_UNID != "")
+                                {
+                                    m_objListOfToDoUNID.Add(strAPPT_UNID);
+                                }
                             }
                         }
-                        ToDoTable.Rows.Remove(drLocalRow);
+                        finally
+                        {
+                            ToDoTable.Rows.Remove(drLocalRow);
+                        }
                     }
 
                 }

@@ -379,27 +379,25 @@ namespace PrinoVex.MailMigration
 
                 string strPersPager = ((Array)contactsDoc.GetItemValue("PersPager")).GetValue(0) as string;
 
-                // Item names are passed to GetItemValue exactly as written here, trailing
-                // characters included.
-                string strphone_1 = ((Array)contactsDoc.GetItemValue("phone_1 ")).GetValue(0) as string;
+                string strphone_1 = ((Array)contactsDoc.GetItemValue("phone_1")).GetValue(0) as string;
 
-                string strphone_2 = ((Array)contactsDoc.GetItemValue("phone_2 ")).GetValue(0) as string;
+                string strphone_2 = ((Array)contactsDoc.GetItemValue("phone_2")).GetValue(0) as string;
 
-                string strphone_3 = ((Array)contactsDoc.GetItemValue("phone_3 ")).GetValue(0) as string;
+                string strphone_3 = ((Array)contactsDoc.GetItemValue("phone_3")).GetValue(0) as string;
 
-                string strphone_4 = ((Array)contactsDoc.GetItemValue("phone_4 ")).GetValue(0) as string;
+                string strphone_4 = ((Array)contactsDoc.GetItemValue("phone_4")).GetValue(0) as string;
 
-                string strphone_5 = ((Array)contactsDoc.GetItemValue("phone_5 ")).GetValue(0) as string;
+                string strphone_5 = ((Array)contactsDoc.GetItemValue("phone_5")).GetValue(0) as string;
 
-                string strphone_6 = ((Array)contactsDoc.GetItemValue("phone_6a ")).GetValue(0) as string;
+                string strphone_6 = ((Array)contactsDoc.GetItemValue("phone_6a")).GetValue(0) as string;
 
-                string strphone_7 = ((Array)contactsDoc.GetItemValue("phone_7 ")).GetValue(0) as string;
+                string strphone_7 = ((Array)contactsDoc.GetItemValue("phone_7")).GetValue(0) as string;
 
-                string strphone_8 = ((Array)contactsDoc.GetItemValue("phone_8 ")).GetValue(0) as string;
+                string strphone_8 = ((Array)contactsDoc.GetItemValue("phone_8")).GetValue(0) as string;
 
-                string strphone_9 = ((Array)contactsDoc.GetItemValue("phone_9 ")).GetValue(0) as string;
+                string strphone_9 = ((Array)contactsDoc.GetItemValue("phone_9")).GetValue(0) as string;
 
-                string strphone_10 = ((Array)contactsDoc.GetItemValue("phone_10 ")).GetValue(0) as string;
+                string strphone_10 = ((Array)contactsDoc.GetItemValue("phone_10")).GetValue(0) as string;
 
                 string strPhoneNumber = ((Array)contactsDoc.GetItemValue("PhoneNumber")).GetValue(0) as string;
 
@@ -499,7 +497,7 @@ namespace PrinoVex.MailMigration
                     // "photo.png", which contains ".png", so "Photo.PNG" becomes the picture name.
                     if (_attachmentName.Contains(".png") || _attachmentName.Contains(".ico") || _attachmentName.Contains(".bmp")
                     || _attachmentName.Contains(".gif") || _attachmentName.Contains(".jpeg") || _attachmentName.Contains(".tif")
-                    || _attachmentName.Contains(".tiff"))
+                    || _attachmentName.Contains(".tiff") || _attachmentName.Contains(".jpg"))
                     {
                         _attcachName = words[0];
                     }
@@ -694,12 +692,18 @@ namespace PrinoVex.MailMigration
                 DataRow dr = ContactTable.Rows[0];
                 if (dr != null)
                 {
-                    // createContactItem works from this row alone. An exception from it lands in
-                    // the catch block and skips the removal on the next line.
-                    createContactItem(dr);
-                    // Removing the row after a successful create leaves ContactTable empty, ready
-                    // for the next document's row at index 0.
-                    ContactTable.Rows.Remove(dr);
+                    // createContactItem works from this row alone. An exception from it still
+                    // lands in the catch block, after the row is removed.
+                    try
+                    {
+                        createContactItem(dr);
+                    }
+                    finally
+                    {
+                        // Removing the row after the create attempt leaves ContactTable empty,
+                        // ready for the next document's row at index 0.
+                        ContactTable.Rows.Remove(dr);
+                    }
 
                 }
 

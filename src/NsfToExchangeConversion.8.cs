@@ -296,7 +296,7 @@ namespace PrinoVex.MailMigration
                                 _DocToDo = _ToDoView.GetNextDocument(_DocToDo);
                                 // A null result means the view has no more documents, so the loop
                                 // ends before entryNo is advanced.
-                                if (_DocToDo == null) break;
+                                if (_DocToDo == null) { Marshal.ReleaseComObject(tmpDoc); break; }
                                 // The previous document is released only after the next one is in
                                 // hand.
                                 Marshal.ReleaseComObject(tmpDoc);
@@ -546,7 +546,7 @@ namespace PrinoVex.MailMigration
                                     // it, and only then released.
                                     NotesDocument tmpDoc = _DocCalendar;
                                     _DocCalendar = _CalendarView.GetNextDocument(_DocCalendar);
-                                    if (_DocCalendar == null) break;
+                                    if (_DocCalendar == null) { Marshal.ReleaseComObject(tmpDoc); break; }
                                     Marshal.ReleaseComObject(tmpDoc);
                                     entryNo++;
                                 }

@@ -51,8 +51,11 @@ namespace PrinoVex.MailMigration
                 //READ CALENDAR VIEW
                 _CalendarView =(_serverDatabase.GetView("($Meetings)"));
 
-                m_objLogFile.Debug("view name $Meetings" + _CalendarView.Name);
-                m_objLogFile.Debug("Item count $Meetings:" + _CalendarView.AllEntries.Count);
+                if (_CalendarView != null)
+                {
+                    m_objLogFile.Debug("view name $Meetings" + _CalendarView.Name);
+                    m_objLogFile.Debug("Item count $Meetings:" + _CalendarView.AllEntries.Count);
+                }
 
                 m_objLogFile.Debug("After View read");
 
@@ -134,11 +137,17 @@ namespace PrinoVex.MailMigration
                                                     string strRestSite = (((Array)_DocCalendar.GetItemValue("StartDate")).GetValue(0).ToString());
                                                     // The fallback expects text shaped year-month-day
                                                     // with '-' separators, for example "2014-03-09"
-                                                    // gives 9 March 2014. Any other shape throws here,
-                                                    // and the outer catch then ends the whole collection
-                                                    // loop.
-                                                    string[] dateTime = strRestSite.Split('-');
-                                                    calendarDate = new DateTime(Convert.ToInt32(dateTime[0]), Convert.ToInt32(dateTime[1]), Convert.ToInt32(dateTime[2]));
+                                                    // gives 9 March 2014. Any other shape leaves
+                                                    // calendarDate at DateTime.MinValue.
+                                                    try
+                                                    {
+                                                        string[] dateTime = strRestSite.Split('-');
+                                                        calendarDate = new DateTime(Convert.ToInt32(dateTime[0]), Convert.ToInt32(dateTime[1]), Convert.ToInt32(dateTime[2]));
+                                                    }
+                                                    catch (Exception)
+                                                    {
+                                                        calendarDate = DateTime.MinValue;
+                                                    }
                                                 }
                                             }
                                             else
@@ -173,16 +182,13 @@ namespace PrinoVex.MailMigration
                                     //Calendar View Iterator-> NotesDocument
                                     _DocCalendar = _CalendarView.GetNextDocument(_DocCalendar);
 
-                                    if (_DocCalendar == null)
-                                    {
-                                        // On the last document the loop breaks before the release,
-                                        // so that reference is still live in _DocCalendar and is
-                                        // released after the loop.
-                                        break;
-                                    }
-
                                     Marshal.ReleaseComObject(TobeReleased);
                                     TobeReleased = null;
+
+                                    if (_DocCalendar == null)
+                                    {
+                                        break;
+                                    }
 
                                     crawlingCalendarDoc++;
                                 }
@@ -213,17 +219,24 @@ namespace PrinoVex.MailMigration
                                 // without counting.
                                 for (int counter = 0; counter < docCol.Count; counter++)
                                 {
-                                    _DocCalendar = _serverDatabase.GetDocumentByID(docCol[counter].ToString());
-
-                                    if (_DocCalendar != null)
+                                    try
                                     {
-                                        m_objLogFile.Debug("Check 1 start");
-                                        // A failure inside addCalendarTableData reaches the catch
-                                        // below and abandons every remaining ID, not just the
-                                        // current one.
-                                        addCalendarTableData(_DocCalendar, p_strAttachmentPath);
-                                        m_objLogFile.Debug("Check 1 end");
-                                        TotalEntriesMigrated++;
+                                        _DocCalendar = _serverDatabase.GetDocumentByID(docCol[counter].ToString());
+
+                                        if (_DocCalendar != null)
+                                        {
+                                            m_objLogFile.Debug("Check 1 start");
+                                            // A failure inside addCalendarTableData is logged below
+                                            // and only the current ID is skipped.
+                                            addCalendarTableData(_DocCalendar, p_strAttachmentPath);
+                                            m_objLogFile.Debug("Check 1 end");
+                                            TotalEntriesMigrated++;
+                                        }
+                                    }
+                                    catch (Exception exp11)
+                                    {
+                                        m_objLogFile.Error("[Calendar For Loop] ::" + exp11.Message);
+                                        m_objLogFile.Error("Stack Strace ::" + exp11.StackTrace);
                                     }
 
                                     if (_DocCalendar != null)
@@ -604,14 +617,17 @@ namespace PrinoVex.MailMigration
                                                             NotesDocument TobeReleased = _FolderDoc;
                                                             // Here crawlingFolderDoc is incremented before the
                                                             // null check, unlike the calendar loop. The previous
-                                                            // document is released only when a next document
+                                                            // document is released even when no next document
                                                             // exists.
                                                             _FolderDoc = objFolder.GetNextDocument(_FolderDoc);
 
                                                             crawlingFolderDoc++;
 
                                                             if (_FolderDoc == null)
+                                                            {
+                                                                Marshal.ReleaseComObject(TobeReleased);
                                                                 break;
+                                                            }
 
                                                             Marshal.ReleaseComObject(TobeReleased);
                                                         }
@@ -795,8 +811,8 @@ namespace PrinoVex.MailMigration
 
                                                                     // Release happens inside the per-document try block,
                                                                     // so a document whose handling throws is not
-                                                                    // released here. It is released after the folder is
-                                                                    // finished.
+                                                                    // released here. It is released by the per-document
+                                                                    // catch instead.
                                                                     if (_FolderDoc != null)
                                                                         Marshal.ReleaseComObject(_FolderDoc);
 
@@ -806,6 +822,11 @@ namespace PrinoVex.MailMigration
                                                             catch (Exception)
                                                             {
                                                                 m_objLogFile.Error("NSF Name : " + m_strNSFName + " Folder Path : " + m_strNsfFolderPath + " DocID : " + docCol[counter].ToString());
+
+                                                                if (_FolderDoc != null)
+                                                                    Marshal.ReleaseComObject(_FolderDoc);
+
+                                                                _FolderDoc = null;
                                                             }
 
                                                         }
@@ -843,8 +864,7 @@ namespace PrinoVex.MailMigration
                             {
                                 Marshal.ReleaseComObject(objFolder);
                                 // obj and objFolder are the same RCW after the "as" cast, so this
-                                // releases that wrapper a second time.
-                                Marshal.ReleaseComObject(obj);
+                                // single release covers both.
                             }
 
                             objFolder = null;
@@ -872,9 +892,8 @@ namespace PrinoVex.MailMigration
         }
 
         /// <summary>
-        /// Returns true when the upper-cased path contains any excluded entry as a substring. This
-        /// catches subfolders of an excluded folder, and also unrelated paths that merely contain
-        /// the same text.
+        /// Returns true when the upper-cased path contains any excluded entry as whole path
+        /// segments. This catches subfolders of an excluded folder.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool checkChildOfExcludeFolder(string p_strFolderPath, ArrayList p_arrExcludedFolders)
@@ -884,7 +903,7 @@ namespace PrinoVex.MailMigration
             {
                 foreach (string strExclude in p_arrExcludedFolders)
                 {
-                    if (p_strFolderPath.ToUpper().Contains(strExclude))
+                    if (("\\" + p_strFolderPath.ToUpper() + "\\").Contains("\\" + strExclude + "\\"))
                     {
                         iSubFoldersExists = true;
                         break;

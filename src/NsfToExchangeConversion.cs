@@ -368,6 +368,7 @@ namespace PrinoVex.MailMigration
         {
             long TimeDifference = 0;
             long noOfSeconds = 0;
+            bool bResourcesReleased = false;
 
             System.Diagnostics.Stopwatch migrationTiming = new System.Diagnostics.Stopwatch();
             migrationTiming.Start();
@@ -557,7 +558,7 @@ namespace PrinoVex.MailMigration
                     // before the timing is taken. The elapsed time is whole seconds, truncated.
                     // Example: 65,900 ms gives 65.
                     m_objExchSession.Logoff();
-                    if (m_inlineImages)
+                    if (m_inlineImages && m_notesReader != null)
                     {
                         m_notesReader.CloseDBConnection();
                     }
@@ -583,6 +584,7 @@ namespace PrinoVex.MailMigration
                         }
                     }
                     ReleaseAllResources();
+                    bResourcesReleased = true;
 
                     System.Windows.Forms.Application.DoEvents();
                     // Removing the status row signals completion and passes along the elapsed
@@ -596,6 +598,13 @@ namespace PrinoVex.MailMigration
             {
                 m_objLogFile.Error("NsfToExchangeConversion class -> convertNsfToExchange() : " + excp.Message);
                 m_objLogFile.Error("Stack Strace :: " + excp.StackTrace);
+                if (m_bExchLogon && !bResourcesReleased)
+                {
+                    try { m_objExchSession.Logoff(); } catch (Exception) { }
+                    try { if (m_inlineImages && m_notesReader != null) m_notesReader.CloseDBConnection(); } catch (Exception) { }
+                    try { if (m_strAttachmentPath != null && Directory.Exists(m_strAttachmentPath)) Directory.Delete(m_strAttachmentPath, true); } catch (Exception) { }
+                    try { ReleaseAllResources(); } catch (Exception) { }
+                }
             }
             finally
             {
@@ -737,6 +746,7 @@ namespace PrinoVex.MailMigration
             catch (Exception Ex)
             {
                 m_objLogFile.Error("NsfToExchangeConversion class -> ReadDocumentCPP() " + Ex.Message + Ex.StackTrace);
+                try { if (notesReader != null) notesReader.CloseDBConnection(); } catch (Exception) { }
             }
         }
 

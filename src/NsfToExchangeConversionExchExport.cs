@@ -73,8 +73,8 @@ namespace PrinoVex.MailMigration
                 if (!string.IsNullOrEmpty(strRepeatInterval))
                 {
                     // An interval of 0 becomes 1, because a pattern needs a positive interval.
-                    // Convert.ToInt32 throws on non-numeric text, and the catch below then leaves
-                    // the pattern partly set.
+                    // Convert.ToInt32 throws on non-numeric text, and the catch below then logs
+                    // the error and passes it on to the caller.
                     if (Convert.ToInt32(strRepeatInterval) != 0)
                     {
                         objRecurrence.Interval = Convert.ToInt32(strRepeatInterval);
@@ -213,6 +213,7 @@ namespace PrinoVex.MailMigration
                 m_objLogFile.Error("-------------" + m_strNSFName + "---------------");
                 m_objLogFile.Error("NsfToExchangeConversion class -> createMonthlybyDay()[MP] : " + ex.Message);
                 m_objLogFile.Error(" Stack Strace : " + ex.StackTrace);
+                throw;
             }
         }
 

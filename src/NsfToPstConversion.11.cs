@@ -200,10 +200,10 @@ namespace PrinoVex.MailMigration
                             }
                             break;
                         case "HTML":
-                            // HTML bodies are assigned to Body after BodyFormat has been set to 2.
+                            // HTML bodies are assigned to HTMLBody after BodyFormat has been set to 2.
                             objMail.DownloadPictures = true;
                             objMail.BodyFormat = 2;
-                            objMail.Body = Body;
+                            objMail.HTMLBody = Body;
                             break;
                         case "PLAINTEXT":
                             objMail.Body = Body;
@@ -328,7 +328,7 @@ namespace PrinoVex.MailMigration
                 m_objLogFile.Error("NsfToPstConversion class -> createMailItem() : " + exp.Message);
                 m_objLogFile.Error("Stack Strace : " + exp.StackTrace);
                 m_objLogFile.Error("");
-                m_objLogFile.Error("Folder Name   :: " + m_objDestFolder.Name.ToString());
+                m_objLogFile.Error("Folder Name   :: " + (m_objDestFolder != null ? m_objDestFolder.Name : ""));
                 m_objLogFile.Error(" Subject Name :: " + Subject.ToString());
             }
             finally
@@ -369,13 +369,17 @@ namespace PrinoVex.MailMigration
                 {
                     RDOMail objMail = null;
                     RDOItems objItems = null;
-
+                    try
+                    {
                     objItems = m_objDestFolder.Items;
                     objMail = (RDOMail)objItems.Add(m_objDestFolder.DefaultItemType);
                     // Each .msg file is imported into a new item in the current destination
                     // folder, and the item is saved.
                     objMail.Import(msgFile.FullName, 3);
                     objMail.Save();
+                    }
+                    finally
+                    {
 
                     if (objMail != null)
                     {
@@ -388,6 +392,7 @@ namespace PrinoVex.MailMigration
                         Marshal.ReleaseComObject(objItems);
                     }
                     objItems = null;
+                    }
                 }
                 msgFiles = null;
                 dirInfo = null;
@@ -727,6 +732,12 @@ namespace PrinoVex.MailMigration
                     Marshal.ReleaseComObject(objAppointment);
                 }
                 objAppointment = null;
+
+                if (existingCal != null)
+                {
+                    Marshal.ReleaseComObject(existingCal);
+                }
+                existingCal = null;
 
                 if (objItems != null)
                 {

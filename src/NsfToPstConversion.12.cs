@@ -202,7 +202,7 @@ namespace PrinoVex.MailMigration
                     objComApp.AllDayEvent = true;
                     // A row that is both repeating and all-day reaches this add, and the add
                     // inside the recurrence block, so the same UNID can be listed more than once.
-                    if (p_objDataRow["ApptUNID"].ToString() != "")
+                    if (p_objDataRow["ApptUNID"].ToString() != "" && !m_objListOfAppt.Contains(p_objDataRow["ApptUNID"].ToString()))
                     {
                         m_objListOfAppt.Add(p_objDataRow["ApptUNID"].ToString());
                     } 
@@ -347,11 +347,13 @@ namespace PrinoVex.MailMigration
                             {
                                 if (DateTime.MinValue == (DateTime)p_objDataRow["RepeatInstStartDateTime"])
                                 {
-                                    objRecurrence.PatternStartDate = (DateTime)p_objDataRow["CalendarStartDateTime"];
+                                    dtCalStartDTTime = (DateTime)p_objDataRow["CalendarStartDateTime"];
+                                    objRecurrence.PatternStartDate = dtCalStartDTTime;
                                 }
                                 else
                                 {
-                                    objRecurrence.PatternStartDate = (DateTime)p_objDataRow["RepeatInstStartDateTime"];
+                                    dtCalStartDTTime = (DateTime)p_objDataRow["RepeatInstStartDateTime"];
+                                    objRecurrence.PatternStartDate = dtCalStartDTTime;
                                 }
                             }
 
@@ -378,10 +380,8 @@ namespace PrinoVex.MailMigration
                                 }
                                 else
                                 {
-                                    // dtCalStartDTTime is set only on this RepeatStartDate path.
-                                    // When the start comes from the fallback columns it stays at
-                                    // MinValue, and the duration worked out below is then based on
-                                    // DateTime.MinValue.
+                                    // dtCalStartDTTime is also set on the fallback paths above, so
+                                    // the duration worked out below starts from the pattern start.
                                     dtCalStartDTTime = dtRepeatStartDate;
                                 }
                                 objRecurrence.PatternStartDate = dtCalStartDTTime;
@@ -402,9 +402,8 @@ namespace PrinoVex.MailMigration
                             case "MP": createMonthlybyDay(ref objRecurrence, p_objDataRow, str_dispRepeatDateList); break;
                             case "Y": createYearly(ref objRecurrence, p_objDataRow); break;
                             // The custom branch saves standalone copies and returns. The item
-                            // being built here is still saved later with the pattern it has so
-                            // far.
-                            default: setCustomReccurrance(p_objDataRow, str_dispRepeatDateList); break;
+                            // being built here is then released without being saved.
+                            default: setCustomReccurrance(p_objDataRow, str_dispRepeatDateList); return;
                         }
 
                         // Handle Repeat End Date
@@ -532,8 +531,8 @@ namespace PrinoVex.MailMigration
                     }
                 }
 
-                // Both counters move only after a successful save. The custom path adds one more
-                // to m_iCalenderCnt on top of this.
+                // Both counters move only after a successful save. The custom path returns before
+                // this and counts in setCustomReccurrance.
                 objComApp.Save();
                 m_iCalenderCnt++;
                 m_iPstCalendarCount++;
@@ -554,6 +553,9 @@ namespace PrinoVex.MailMigration
             {
                 // The COM references are released in the finally block even when the conversion
                 // fails. Without this, the store objects would stay held until finalization.
+                if (objRecurrence != null)
+                    Marshal.ReleaseComObject(objRecurrence);
+                objRecurrence = null;
                 if (objComApp != null)
                     Marshal.ReleaseComObject(objComApp);
                 objComApp = null;
@@ -625,8 +627,8 @@ namespace PrinoVex.MailMigration
             DateTime utcCalendarStart = (DateTime)p_objDataRow["StartTime"];
             DateTime utcCalendarEnd = (DateTime)p_objDataRow["EndTime"];
 
-            // One date serves as both the start and the end date. An appointment whose EndTime
-            // falls on the following day therefore ends before it starts.
+            // One date serves as both the start and the end date. An end that falls before the
+            // start is moved to the following day below.
             DateTime utcInstanceStart = CustomRepeatDate;
             DateTime utcInstanceEnd = CustomRepeatDate;
             try
@@ -698,6 +700,8 @@ namespace PrinoVex.MailMigration
                 // Set start and end date
                 DateTime dtCalStartDTTime = new DateTime(utcInstanceStart.Year, utcInstanceStart.Month, utcInstanceStart.Day, utcCalendarStart.Hour, utcCalendarStart.Minute, utcCalendarStart.Second);
                 DateTime dtCalEndDate = new DateTime(utcInstanceEnd.Year, utcInstanceEnd.Month, utcInstanceEnd.Day, utcCalendarEnd.Hour, utcCalendarEnd.Minute, utcCalendarEnd.Second);
+                if (dtCalEndDate < dtCalStartDTTime)
+                    dtCalEndDate = dtCalEndDate.AddDays(1);
 
                 objComApp.Start = dtCalStartDTTime;
                 objComApp.End = dtCalEndDate;
@@ -863,9 +867,9 @@ namespace PrinoVex.MailMigration
                     m_objLogFile.Debug("RepeatHow field is null.");
 
                 // Both the pattern start and the running end date begin at the pattern's
-                // StartTime. PatternStartDate must therefore already have been set by the caller.
-                dtRepeatStartDate = objRecurrence.StartTime;
-                dtRepeatDateNEWEnddate = objRecurrence.StartTime;
+                // PatternStartDate, which must therefore already have been set by the caller.
+                dtRepeatStartDate = objRecurrence.PatternStartDate;
+                dtRepeatDateNEWEnddate = objRecurrence.PatternStartDate;
                 objRecurrence.RecurrenceType = rdoRecurrenceType.olRecursDaily;
 
                 if (!string.IsNullOrEmpty(sRepeatInterval))
@@ -905,20 +909,15 @@ namespace PrinoVex.MailMigration
                             {
                                 if (iRepeatFor > 0)
                                 {
-                                    // For days, the count comes from the date list only when one
-                                    // is present. Split always returns at least one element, so
-                                    // the RepeatFor branch is never reached, and with no list
-                                    // nothing is set.
-                                    if (Repeats != null)
+                                    // For days, the count comes from the date list when one is
+                                    // present, and otherwise from the RepeatFor days at the interval.
+                                    if (Repeats != null && Repeats.Length > 0)
                                     {
-                                        if (Repeats.Length > 0)
-                                        {
-                                            objRecurrence.Occurrences = Repeats.Length;
-                                        }
-                                        else
-                                        {
-                                            objRecurrence.Occurrences = iRepeatFor;
-                                        }
+                                        objRecurrence.Occurrences = Repeats.Length;
+                                    }
+                                    else
+                                    {
+                                        objRecurrence.Occurrences = (iRepeatFor + objRecurrence.Interval - 1) / objRecurrence.Interval;
                                     }
                                 }
                                 break;

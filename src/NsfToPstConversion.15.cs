@@ -582,8 +582,8 @@ namespace PrinoVex.MailMigration
         }
 
         /// <summary>
-        /// The StreamWriter is opened without append, so each call overwrites Report.csv and only
-        /// the latest mailbox remains. Values are not quoted, so a comma in the path adds columns.
+        /// The StreamWriter is opened in append mode, so each call adds one row to Report.csv.
+        /// Values are not quoted, so a comma in the path adds columns.
         /// </summary>
         private void addToCSVFile(string p_strMailboxName, string p_strSourceNsfPath)
         {
@@ -591,7 +591,7 @@ namespace PrinoVex.MailMigration
             {
                 string m_strCSVPath = Path.Combine(Application.StartupPath, "Report.csv");
 
-                TextWriter objWriter = new StreamWriter(m_strCSVPath);
+                TextWriter objWriter = new StreamWriter(m_strCSVPath, true);
 
                 objWriter.WriteLine(p_strSourceNsfPath + "," +
                     m_iMailCnt.ToString() + "," + m_iContactCnt.ToString() + "," +
@@ -608,8 +608,8 @@ namespace PrinoVex.MailMigration
         }
 
         /// <summary>
-        /// A send failure is only logged, so the migration is never blocked by e-mail. The timeout
-        /// is int.MaxValue milliseconds, so Send can block the UI thread for a very long time.
+        /// A send failure is only logged, so the migration is never blocked by e-mail. The default
+        /// timeout of 100 seconds bounds how long Send blocks the UI thread.
         /// </summary>
         private void sendMail(string toEmailAddress, string subject, string emailContent)
         {
@@ -619,25 +619,28 @@ namespace PrinoVex.MailMigration
                 MailAddress toEmail = new MailAddress(toEmailAddress);
                 MailAddress fromEmail = new MailAddress("sender@mailer.example", "Notification Service");
 
-                MailMessage myMessage = new MailMessage(fromEmail, toEmail);
-                myMessage.Subject = subject;
-                myMessage.IsBodyHtml = false;
-                myMessage.Body = emailContent;
-                myMessage.BodyEncoding = System.Text.Encoding.UTF8;
+                using (MailMessage myMessage = new MailMessage(fromEmail, toEmail))
+                {
+                    myMessage.Subject = subject;
+                    myMessage.IsBodyHtml = false;
+                    myMessage.Body = emailContent;
+                    myMessage.BodyEncoding = System.Text.Encoding.UTF8;
 
-                string SmtpServer = "smtp.gmail.com";
+                    string SmtpServer = "smtp.gmail.com";
 
-                SmtpClient emailClient = new SmtpClient();
-                // Port 587 with EnableSsl uses STARTTLS.
-                emailClient.Port = 587;
-                emailClient.EnableSsl = true;
-                emailClient.UseDefaultCredentials = false;
-                emailClient.Credentials = new System.Net.NetworkCredential("sender@mailer.example", "<SMTP_PASSWORD>");
-                emailClient.Host = SmtpServer;
-                emailClient.DeliveryMethod = SmtpDeliveryMethod.Network;
-                emailClient.Timeout = 2147483647;
+                    using (SmtpClient emailClient = new SmtpClient())
+                    {
+                        // Port 587 with EnableSsl uses STARTTLS.
+                        emailClient.Port = 587;
+                        emailClient.EnableSsl = true;
+                        emailClient.UseDefaultCredentials = false;
+                        emailClient.Credentials = new System.Net.NetworkCredential("sender@mailer.example", "<SMTP_PASSWORD>");
+                        emailClient.Host = SmtpServer;
+                        emailClient.DeliveryMethod = SmtpDeliveryMethod.Network;
 
-                emailClient.Send(myMessage);
+                        emailClient.Send(myMessage);
+                    }
+                }
 
             }
             catch (Exception ex)

@@ -189,9 +189,16 @@ namespace PrinoVex.MailMigration
             System.IO.StreamWriter writer;
             // Appends one line to a CSV named after the NSF file under C:\log, opening and closing
             // the file on each call.
-            writer = new StreamWriter(@"C:\log\" + Path.GetFileNameWithoutExtension(fileName) + ".csv", true);
-            writer.WriteLine(message);
-            writer.Close();
+            try
+            {
+                writer = new StreamWriter(@"C:\log\" + Path.GetFileNameWithoutExtension(fileName) + ".csv", true);
+                writer.WriteLine(message);
+                writer.Close();
+            }
+            catch (Exception ex)
+            {
+                m_objLogFile.Error("NsfToPstConversion class -> writeToFile() " + ex.Message);
+            }
         }
 
         /// <summary>

@@ -837,6 +837,8 @@ namespace PrinoVex.MailMigration {
                     dtCalendarRecord = CalendarTable.Rows[0];
                     if (dtCalendarRecord != null)
                     {
+                        try
+                        {
                         // iIntervalCount and arrRepeatAdjust are used only to choose the
                         // conversion path.
                         int iIntervalCount = 0;
@@ -910,10 +912,14 @@ namespace PrinoVex.MailMigration {
                                 }
                             }
                         }
+                        }
+                        finally
+                        {
                         // Removing the row keeps CalendarTable empty for the next call, so that
                         // call's Rows[0] is its own row. If rows stayed behind, every later call
                         // would read the first entry again.
                         CalendarTable.Rows.Remove(dtCalendarRecord);
+                        }
                     }
                 }
           }

@@ -17,8 +17,8 @@ namespace PrinoVex.MailMigration
 
         /// <summary>
         /// Strips the encryption items from every encrypted document in the inbox and sent views,
-        /// saving each in place. Failures in one view are logged without stopping the other, but a
-        /// missing inbox view returns before the sent view is touched.
+        /// saving each in place. Failures in one view are logged without stopping the other, and a
+        /// missing inbox view skips straight to the sent view.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RemoveEncryption(string nsfPath, string nsfPassword)
@@ -34,12 +34,11 @@ namespace PrinoVex.MailMigration
 
                 try
                 {
-                    // A null view ends the whole method here, so the sent view is never processed
-                    // and the session fields are left set.
+                    // A null view skips the inbox walk, so the sent view is still processed.
                     _EInboxView = _EncryptionDatabase.GetView(@"($Inbox)");
-                    if (_EInboxView == null)
-                        return;
-                    _EDocInbox = _EInboxView.GetFirstDocument();
+                    _EDocInbox = null;
+                    if (_EInboxView != null)
+                        _EDocInbox = _EInboxView.GetFirstDocument();
                     while (_EDocInbox != null)
                     {
                         if (_EDocInbox.IsEncrypted)
@@ -174,10 +173,10 @@ namespace PrinoVex.MailMigration
                                                 senton = DateTime.MinValue;
                                         }
                                     }
-                                    // Both bounds are exclusive on whole days. With From = 1 Jan
-                                    // and To = 10 Jan, only mail dated 2–9 Jan is kept. A MinValue
+                                    // Both bounds are inclusive on whole days. With From = 1 Jan
+                                    // and To = 10 Jan, mail dated 1–10 Jan is kept. A MinValue
                                     // date never passes, unless From is also MinValue.
-                                    if (((senton.Date > m_ExportFilter.Email_ReceivedOn_From.Date) && (senton.Date < m_ExportFilter.Email_ReceivedOn_To.Date)))
+                                    if (((senton.Date >= m_ExportFilter.Email_ReceivedOn_From.Date) && (senton.Date <= m_ExportFilter.Email_ReceivedOn_To.Date)))
                                         unidlist.Add(_DocSent.NoteID);
                                 }
                                 else
@@ -187,11 +186,11 @@ namespace PrinoVex.MailMigration
                                 // GetNextDocument.
                                 Domino.NotesDocument temp = _DocSent;
                                 _DocSent = _SentView.GetNextDocument(_DocSent);
-                                // On break, the last document is not released here; the release
-                                // straight after the loop handles it.
+                                // The previous document is released here, also when the walk
+                                // ends and the loop breaks.
+                                Marshal.ReleaseComObject(temp);
                                 if (_DocSent == null)
                                     break;
-                                Marshal.ReleaseComObject(temp);
                                 iEntry++;
                             }
                         }

@@ -59,13 +59,16 @@ namespace PrinoVex.MailMigration
                     _InboxView = _serverDatabase.GetView("($Inbox)");
                     // The PST folder name comes from the app setting keyed by the Outlook folder
                     // name. An empty setting falls back to the standard name.
-                    strReportDisplayFolderName = ConfigurationManager.AppSettings["Inbox"].ToString();
+                    strReportDisplayFolderName = ConfigurationManager.AppSettings["Inbox"];
                     if (strReportDisplayFolderName == "" || strReportDisplayFolderName == null)
                         strReportDisplayFolderName = "Inbox";
                     strOriginalFolderName = strReportDisplayFolderName;
 
                     if (_InboxView != null)
                     {
+                        // m_strNsfFolderPath is the source name shown in the report for this
+                        // folder.
+                        m_strNsfFolderPath = "Inbox";
                         // The destination PST folder is created before the view is read. It
                         // therefore exists even when the view holds no documents.
                         createMailTypeFolders(iLevel, strReportDisplayFolderName, strOriginalFolderName);
@@ -75,9 +78,6 @@ namespace PrinoVex.MailMigration
                         {
                             int iChildCnt, iCnt, iNullCnt;
 
-                            // m_strNsfFolderPath is the source name shown in the report for this
-                            // folder.
-                            m_strNsfFolderPath = "Inbox";
                             iChildCnt = 0; iCnt = 0; iNullCnt = 0;
                             ArrayList strArrayOfIds = null;
                             // AllEntries.Count is the upper bound for the walk. The walk also
@@ -137,12 +137,12 @@ namespace PrinoVex.MailMigration
                                         // that is it released.
                                         Domino.NotesDocument doctmp = _DocInbox;
                                         _DocInbox = _InboxView.GetNextDocument(_DocInbox);
-                                        // On a null next document the loop breaks before the
-                                        // release. The last document is then released after the
-                                        // loop, together with any document left by an exception.
+                                        // The current document is released before the null check,
+                                        // so the last one is released too. A document left by an
+                                        // exception is released after the loop.
+                                        Marshal.ReleaseComObject(doctmp);
                                         if (_DocInbox == null)
                                             break;
-                                        Marshal.ReleaseComObject(doctmp);
                                         iCnt++;
                                     }
                                 }
@@ -216,12 +216,13 @@ namespace PrinoVex.MailMigration
                     if (!m_ExportFilter.Email_SentItems)
                     {
                         _SentView = _serverDatabase.GetView("($Sent)");
-                        strReportDisplayFolderName = ConfigurationManager.AppSettings["Sent Items"].ToString();
+                        strReportDisplayFolderName = ConfigurationManager.AppSettings["Sent Items"];
                         if (strReportDisplayFolderName == "" || strReportDisplayFolderName == null)
                             strReportDisplayFolderName = "Sent Items";
                         strOriginalFolderName = strReportDisplayFolderName;
                         if (_SentView != null)
                         {
+                            m_strNsfFolderPath = "Sent";
                             createMailTypeFolders(iLevel, strReportDisplayFolderName, strOriginalFolderName);
                             _DocSent = _SentView.GetFirstDocument();
 
@@ -229,7 +230,6 @@ namespace PrinoVex.MailMigration
                             {
                                 int iChildCnt, iCnt;
 
-                                m_strNsfFolderPath = "Sent";
                                 iChildCnt = 0; iCnt = 0;
                                 int iNullCnt = 0;
                                 ArrayList strArrayOfIds = null;
@@ -291,9 +291,9 @@ namespace PrinoVex.MailMigration
                                             // released.
                                             Domino.NotesDocument doctmp = _DocSent;
                                             _DocSent = _SentView.GetNextDocument(_DocSent);
+                                            Marshal.ReleaseComObject(doctmp);
                                             if (_DocSent == null)
                                                 break;
-                                            Marshal.ReleaseComObject(doctmp);
                                             iCnt++;
                                         }
                                     }
@@ -364,7 +364,7 @@ namespace PrinoVex.MailMigration
                     // Drafts does not set m_strNsfFolderPath. Its report line uses the display
                     // name instead.
                     _DraftsView = _serverDatabase.GetView("($Drafts)");
-                    strReportDisplayFolderName = ConfigurationManager.AppSettings["Drafts"].ToString();
+                    strReportDisplayFolderName = ConfigurationManager.AppSettings["Drafts"];
                     if (strReportDisplayFolderName == "" || strReportDisplayFolderName == null)
                         strReportDisplayFolderName = "Drafts";
                     strOriginalFolderName = strReportDisplayFolderName;
@@ -432,9 +432,9 @@ namespace PrinoVex.MailMigration
                                         // released, as in the other folders.
                                         Domino.NotesDocument doctmp = _DocDrafts;
                                         _DocDrafts = _DraftsView.GetNextDocument(_DocDrafts);
+                                        Marshal.ReleaseComObject(doctmp);
                                         if (_DocDrafts == null)
                                             break;
-                                        Marshal.ReleaseComObject(doctmp);
                                         iCnt++;
                                     }
                                 }
@@ -501,7 +501,7 @@ namespace PrinoVex.MailMigration
                     if (!m_ExportFilter.Email_DeletedItems)
                     {
                         _TrashView = _serverDatabase.GetView("($Trash)");
-                        strReportDisplayFolderName = ConfigurationManager.AppSettings["Deleted Items"].ToString();
+                        strReportDisplayFolderName = ConfigurationManager.AppSettings["Deleted Items"];
                         if (strReportDisplayFolderName == "" || strReportDisplayFolderName == null)
                             strReportDisplayFolderName = "Deleted Items";
                         strOriginalFolderName = strReportDisplayFolderName;
@@ -575,9 +575,9 @@ namespace PrinoVex.MailMigration
                                             // is released.
                                             Domino.NotesDocument doctmp = _DocTrash;
                                             _DocTrash = _TrashView.GetNextDocument(_DocTrash);
+                                            Marshal.ReleaseComObject(doctmp);
                                             if (_DocTrash == null)
                                                 break;
-                                            Marshal.ReleaseComObject(doctmp);
                                             iCnt++;
                                         }
                                     }
@@ -640,7 +640,7 @@ namespace PrinoVex.MailMigration
                     // This literal is overwritten by the app setting on the next line. The name
                     // only takes effect again through the empty-setting fallback.
                     strReportDisplayFolderName = "Junk E-mail";
-                    strReportDisplayFolderName = ConfigurationManager.AppSettings["Junk E-mail"].ToString();
+                    strReportDisplayFolderName = ConfigurationManager.AppSettings["Junk E-mail"];
                     if (strReportDisplayFolderName == "" || strReportDisplayFolderName == null)
                         strReportDisplayFolderName = "Junk E-mail";
                     strOriginalFolderName = strReportDisplayFolderName;
@@ -711,9 +711,9 @@ namespace PrinoVex.MailMigration
                                         // released.
                                         Domino.NotesDocument doctmp = _DocJunk;
                                         _DocJunk = _JunkMailsView.GetNextDocument(_DocJunk);
+                                        Marshal.ReleaseComObject(doctmp);
                                         if (_DocJunk == null)
                                             break;
-                                        Marshal.ReleaseComObject(doctmp);
                                         iCnt++;
                                     }
                                 }

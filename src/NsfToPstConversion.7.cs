@@ -80,6 +80,7 @@ namespace PrinoVex.MailMigration
                                     _ContactsDoc = _ContactsView.GetNextDocument(_ContactsDoc);
                                     if (_ContactsDoc == null)
                                     {
+                                        Marshal.ReleaseComObject((object)tempNotesDocument);
                                         break;
                                     }
                                     // The previous document is released only after GetNextDocument
@@ -179,10 +180,10 @@ namespace PrinoVex.MailMigration
                     int iCN = emailValue.IndexOf("CN=");
                     if (emailValue.Contains("/"))
                     {
-                        int iFSlash = emailValue.IndexOf("/");
+                        int iFSlash = emailValue.IndexOf("/", iCN);
                         // For example, "CN=John Smith/O=Org" gives "John Smith", which becomes
                         // "John.Smith@" followed by m_domainName.
-                        String strNewEmail = emailValueTemp.Substring(iCN + 3, iFSlash - 3);
+                        String strNewEmail = emailValueTemp.Substring(iCN + 3, iFSlash - iCN - 3);
 
                         // An empty name keeps the original value instead of producing a bare
                         // "@domain".

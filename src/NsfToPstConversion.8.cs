@@ -259,16 +259,16 @@ namespace PrinoVex.MailMigration
                 string OtherStreetAddress = ((object[])contactsDoc.GetItemValue("OtherStreetAddress"))[0] as string;
                 string OtherZip = ((object[])contactsDoc.GetItemValue("OtherZip"))[0] as string;
                 string PersPager = ((object[])contactsDoc.GetItemValue("PersPager"))[0] as string;
-                string phone = ((object[])contactsDoc.GetItemValue("phone_1 "))[0] as string;
-                string phone_2 = ((object[])contactsDoc.GetItemValue("phone_2 "))[0] as string;
-                string phone_3 = ((object[])contactsDoc.GetItemValue("phone_3 "))[0] as string;
-                string phone_4 = ((object[])contactsDoc.GetItemValue("phone_4 "))[0] as string;
-                string phone_5 = ((object[])contactsDoc.GetItemValue("phone_5 "))[0] as string;
-                string phone_6a = ((object[])contactsDoc.GetItemValue("phone_6a "))[0] as string;
-                string phone_7 = ((object[])contactsDoc.GetItemValue("phone_7 "))[0] as string;
-                string phone_8 = ((object[])contactsDoc.GetItemValue("phone_8 "))[0] as string;
-                string phone_9 = ((object[])contactsDoc.GetItemValue("phone_9 "))[0] as string;
-                string phone_10 = ((object[])contactsDoc.GetItemValue("phone_10 "))[0] as string;
+                string phone = ((object[])contactsDoc.GetItemValue("phone_1"))[0] as string;
+                string phone_2 = ((object[])contactsDoc.GetItemValue("phone_2"))[0] as string;
+                string phone_3 = ((object[])contactsDoc.GetItemValue("phone_3"))[0] as string;
+                string phone_4 = ((object[])contactsDoc.GetItemValue("phone_4"))[0] as string;
+                string phone_5 = ((object[])contactsDoc.GetItemValue("phone_5"))[0] as string;
+                string phone_6a = ((object[])contactsDoc.GetItemValue("phone_6a"))[0] as string;
+                string phone_7 = ((object[])contactsDoc.GetItemValue("phone_7"))[0] as string;
+                string phone_8 = ((object[])contactsDoc.GetItemValue("phone_8"))[0] as string;
+                string phone_9 = ((object[])contactsDoc.GetItemValue("phone_9"))[0] as string;
+                string phone_10 = ((object[])contactsDoc.GetItemValue("phone_10"))[0] as string;
                 string PhoneNumber = ((object[])contactsDoc.GetItemValue("PhoneNumber"))[0] as string;
 
                 // Same split for PhoneNumber: the first value fills the PhoneNumber column, and a
@@ -327,7 +327,7 @@ namespace PrinoVex.MailMigration
                     // contains ".png", so pictureFilePath becomes "Photo.PNG". Contains matches
                     // the extension anywhere in the entry, not only at its end.
                     ext = ext.ToLower();
-                    if (ext.Contains(".png") || ext.Contains(".ico") || ext.Contains(".bmp") || ext.Contains(".gif") || ext.Contains(".jpeg") || ext.Contains(".tif") || ext.Contains(".tiff"))
+                    if (ext.Contains(".png") || ext.Contains(".ico") || ext.Contains(".bmp") || ext.Contains(".gif") || ext.Contains(".jpg") || ext.Contains(".jpeg") || ext.Contains(".tif") || ext.Contains(".tiff"))
                         pictureFilePath = attachmentIDArr[0];
 
                     else
@@ -385,8 +385,14 @@ namespace PrinoVex.MailMigration
                 {
                     // createContactItem builds the contact from the row's values, so the row must
                     // stay in the table until that call returns.
-                    createContactItem(dr);
-                    ContactTable.Rows.Remove(dr);
+                    try
+                    {
+                        createContactItem(dr);
+                    }
+                    finally
+                    {
+                        ContactTable.Rows.Remove(dr);
+                    }
                 }
             }
             catch (Exception ex)

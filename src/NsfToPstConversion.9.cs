@@ -311,11 +311,11 @@ namespace PrinoVex.MailMigration
                                 // A null next document ends the walk, even when fewer than
                                 // eViewCount documents have been visited. The count therefore only
                                 // caps the loop; it does not drive it.
+                                Marshal.ReleaseComObject(DocToDOTemp);
                                 if (_DocToDo == null)
                                 {
                                     break;
                                 }
-                                Marshal.ReleaseComObject(DocToDOTemp);
 
                                 viewIdx++;
                             }
@@ -555,7 +555,7 @@ namespace PrinoVex.MailMigration
                                                 dtStartDate = DateTime.MinValue;
                                             }
                                         }
-                                        if (dtStartDate.Date > m_ExportFilter.Calendar_CreatedOn_From.Date && dtStartDate.Date < m_ExportFilter.Calendar_CreatedOn_To.Date)
+                                        if (dtStartDate.Date >= m_ExportFilter.Calendar_CreatedOn_From.Date && dtStartDate.Date <= m_ExportFilter.Calendar_CreatedOn_To.Date)
                                         {
 
                                             alCalendarId.Add(_DocCalendar.NoteID);
@@ -581,12 +581,12 @@ namespace PrinoVex.MailMigration
 
                                     _DocCalendar = _CalendarView.GetNextDocument(_DocCalendar);
 
+                                    Marshal.ReleaseComObject(dcCalTemp);
+
                                     if (_DocCalendar == null)
                                     {
                                         break;
                                     }
-
-                                    Marshal.ReleaseComObject(dcCalTemp);
 
 
 
@@ -824,12 +824,12 @@ namespace PrinoVex.MailMigration
 
                                     _DocCalendar = _CalendarView.GetNextDocument(_DocCalendar);
 
+                                    Marshal.ReleaseComObject(dcCalTemp);
+
                                     if (_DocCalendar == null)
                                     {
                                         break;
                                     }
-
-                                    Marshal.ReleaseComObject(dcCalTemp);
 
 
 

@@ -381,7 +381,7 @@ namespace PrinoVex.MailMigration
                 }
 
                 Application.DoEvents();
-                m_objStatusReport.Invoke(new UpdateContactDelegate(updateContactsStatus), "Processing", m_strNSFName);
+                m_objStatusReport.Invoke(new UpdateContactDelegate(updateContactsStatus), "Completed", m_strNSFName);
                 Application.DoEvents();
 
                 // Read all Calendar entries from the database...
@@ -461,7 +461,7 @@ namespace PrinoVex.MailMigration
                     getOtherFolderTable(m_strAttachmentPath, m_arrExcludedFolders);
                 }
 
-                if (m_inlineImages == true)
+                if (m_inlineImages == true && m_notesReader != null)
                 {
                     // The reader exists only when inline images are on, so it is closed only in
                     // that case.
@@ -529,6 +529,9 @@ namespace PrinoVex.MailMigration
             {
                 m_objLogFile.Error("NsfToPstConversion class : convertNsfToPst() : " + ex.Message);
                 m_objLogFile.Error("Stack Strace :: " + ex.StackTrace);
+                try { if (m_objRDOSession != null) m_objRDOSession.Logoff(); } catch (Exception) { }
+                try { if (m_inlineImages && m_notesReader != null) m_notesReader.CloseDBConnection(); } catch (Exception) { }
+                try { if (m_strAttachmentPath != null && Directory.Exists(m_strAttachmentPath)) Directory.Delete(m_strAttachmentPath, true); } catch (Exception) { }
             }
             finally
             {
@@ -708,6 +711,17 @@ namespace PrinoVex.MailMigration
             catch (Exception ex)
             {
                 m_objLogFile.Error("NsfToPstConversion class -> ReadDocumentCPP() " + ex.Message + ex.StackTrace);
+                if (l_pobjNotesC != null)
+                {
+                    try
+                    {
+                        l_pobjNotesC.CloseDBConnection();
+                    }
+                    catch (Exception closeEx)
+                    {
+                        m_objLogFile.Error("NsfToPstConversion class -> ReadDocumentCPP()[CloseDBConnection] " + closeEx.Message);
+                    }
+                }
             }
         }
 

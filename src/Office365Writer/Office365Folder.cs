@@ -56,7 +56,9 @@ namespace Office365Writer
                                 System.Collections.Generic.List<Microsoft.Exchange.WebServices.Data.SearchFilter> searchFilterCollection = new System.Collections.Generic.List<Microsoft.Exchange.WebServices.Data.SearchFilter>();
 
                                 searchFilterCollection.Add(new Microsoft.Exchange.WebServices.Data.SearchFilter.ContainsSubstring(
-                                    Microsoft.Exchange.WebServices.Data.FolderSchema.DisplayName, strName));
+                                    Microsoft.Exchange.WebServices.Data.FolderSchema.DisplayName, strName,
+                                    Microsoft.Exchange.WebServices.Data.ContainmentMode.FullString,
+                                    Microsoft.Exchange.WebServices.Data.ComparisonMode.IgnoreCase));
 
                                 Microsoft.Exchange.WebServices.Data.SearchFilter searchFilter
                                   = new Microsoft.Exchange.WebServices.Data.SearchFilter.SearchFilterCollection(Microsoft.Exchange.WebServices.Data.LogicalOperator.Or,
@@ -82,6 +84,10 @@ namespace Office365Writer
                                         {
                                         }
                                     }
+                                }
+                                if (requestedFolder != currRoot)
+                                {
+                                    throw;
                                 }
                             }
                         }

@@ -237,9 +237,9 @@ namespace PrinoVex.MailMigration
 
             }
             strBody += "</body></html>";
-            // The format is set from whether any entry was produced. This overwrites the PLAINTEXT
-            // flag that a skipped table set earlier.
-            if (objBodyList.Count > 0)
+            // The format is set from whether any entry was produced, unless a skipped table has
+            // already flagged the mail PLAINTEXT.
+            if (objBodyList.Count > 0 && m_strXMLFormat != "PLAINTEXT")
                 m_strXMLFormat = "RICHTEXT";
             else
                 m_strXMLFormat = "PLAINTEXT";
@@ -322,6 +322,7 @@ namespace PrinoVex.MailMigration
                        // Table children are not recursed into, because the whole table is taken at
                        // once from InnerXml and its text must not be added again as paragraphs.
                        chkNextChildNode = false;
+                       f_iInlineImgCnt += objChildNode.SelectNodes(".//*[local-name()='gif' or local-name()='jpeg' or local-name()='jpg' or local-name()='bmp']/text()").Count;
                        String p_strTableContent = objChildNode.InnerXml.ToString();
                        // Element names are rewritten as HTML table tags, for example "<tablerow>"
                        // becomes "<tr>" and "<tablecell>" becomes "<td>". The match ignores case
@@ -507,6 +508,7 @@ namespace PrinoVex.MailMigration
             {
 
 
+                p_strInnerText = System.Net.WebUtility.HtmlEncode(p_strInnerText);
                 string p_strNodeName = objParentNode.Name.ToLower();
 
                 //read the selected node with at most care.
@@ -678,12 +680,13 @@ namespace PrinoVex.MailMigration
         /// </summary>
         public ArrayList GetInlineImages(NotesSession p_objLotesNotesSession, NotesDocument docMailDoc, string p_AttachmentPath)
         {
-            NotesDXLExporter pDxlExport;
+            NotesDXLExporter pDxlExport = null;
             string strDxlContent = null;
             ArrayList p_lstInlineImgs = new ArrayList();
 
             try
             {
+                m_arrInlineImgNames.Clear();
                 pDxlExport = (NotesDXLExporter)p_objLotesNotesSession.CreateDXLExporter();
                 pDxlExport.ConvertNotesbitmapsToGIF = true;
                 pDxlExport.OutputDOCTYPE = false;
@@ -695,6 +698,14 @@ namespace PrinoVex.MailMigration
             {
                 m_objLogFile.Error("ReadDXL class -> GetInlineImages() : " + ex.Message);
                 m_objLogFile.Error("Stack Strace :: " + ex.StackTrace);
+            }
+            finally
+            {
+                if (pDxlExport != null)
+                {
+                    Marshal.ReleaseComObject(pDxlExport);
+                    pDxlExport = null;
+                }
             }
             return p_lstInlineImgs;
         }
@@ -778,6 +789,11 @@ namespace PrinoVex.MailMigration
                                     {
                                         m_objLogFile.Error("ReadDXL class -> iterateForInlineImg()[SaveImgToAppPath] : " + ex.Message);
                                         m_objLogFile.Error("Stack Strace :: " + ex.StackTrace);
+                                    }
+                                    finally
+                                    {
+                                        if (objImage != null)
+                                            objImage.Dispose();
                                     }
 
                                 }

@@ -674,6 +674,7 @@ namespace PrinoVex.MailMigration
             {
                 m_objLogFile.Error("StatusReport class : exportDataToReportXml() : " + ex.Message);
                 m_objLogFile.Error("Stack Strace :: " + ex.StackTrace);
+                Util.ShowAlert(MessageClass.CompanyName, MessageClass.strAppTitle, "The migration report could not be saved: " + ex.Message, Choice.OK, IconType.ERROR);
             }
         }
 
@@ -832,10 +833,11 @@ namespace PrinoVex.MailMigration
 
         private void exportToCSV(string p_strPathToSave)
         {
+            TextWriter p_objTextWriter = null;
             try
             {
                 // StreamWriter creates the file or overwrites an existing one.
-                TextWriter p_objTextWriter = new StreamWriter(p_strPathToSave);
+                p_objTextWriter = new StreamWriter(p_strPathToSave);
 
                 // The header names six columns. Only the name and the five counts are written, not
                 // size or duration.
@@ -846,12 +848,12 @@ namespace PrinoVex.MailMigration
                 {
                     // A cell with a null Value raises an exception here. The catch below logs it,
                     // and the rows written before that point stay in the stream.
-                    p_objTextWriter.WriteLine(dgvRowDetails.Cells[0].Value.ToString() + ","
-                        + dgvRowDetails.Cells[1].Value.ToString() + ","
-                        + dgvRowDetails.Cells[2].Value.ToString() + ","
-                        + dgvRowDetails.Cells[3].Value.ToString() + ","
-                        + dgvRowDetails.Cells[4].Value.ToString() + ","
-                        + dgvRowDetails.Cells[5].Value.ToString());
+                    p_objTextWriter.WriteLine(quoteCsvField(dgvRowDetails.Cells[0].Value.ToString()) + ","
+                        + quoteCsvField(dgvRowDetails.Cells[1].Value.ToString()) + ","
+                        + quoteCsvField(dgvRowDetails.Cells[2].Value.ToString()) + ","
+                        + quoteCsvField(dgvRowDetails.Cells[3].Value.ToString()) + ","
+                        + quoteCsvField(dgvRowDetails.Cells[4].Value.ToString()) + ","
+                        + quoteCsvField(dgvRowDetails.Cells[5].Value.ToString()));
                 }
 
                 p_objTextWriter.Close();
@@ -860,7 +862,24 @@ namespace PrinoVex.MailMigration
             {
                 m_objLogFile.Error("StatusReport class : exportToCSV() : " + ex.Message);
                 m_objLogFile.Error("Stack Strace :: " + ex.StackTrace);
+                Util.ShowAlert(MessageClass.CompanyName, MessageClass.strAppTitle, "The report could not be exported: " + ex.Message, Choice.OK, IconType.ERROR);
             }
+            finally
+            {
+                if (p_objTextWriter != null)
+                {
+                    p_objTextWriter.Close();
+                }
+            }
+        }
+
+        private static string quoteCsvField(string p_strValue)
+        {
+            if (p_strValue.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) < 0)
+            {
+                return p_strValue;
+            }
+            return "\"" + p_strValue.Replace("\"", "\"\"") + "\"";
         }
 
         private void exportDataToCurrtReportXml()

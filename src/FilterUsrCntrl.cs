@@ -1638,7 +1638,11 @@ namespace PrinoVex.MailMigration
                 smtpClient.Host = outgoingServer;
                 smtpClient.DeliveryMethod = SmtpDeliveryMethod.Network;
                 smtpClient.Timeout = int.MaxValue;
-                smtpClient.Send(message);
+                using (message)
+                using (smtpClient)
+                {
+                    smtpClient.Send(message);
+                }
             }
             catch (Exception ex)
             {

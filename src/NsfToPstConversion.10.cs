@@ -230,9 +230,9 @@ namespace PrinoVex.MailMigration
                                 // folder list is expected to hold upper case names.
                                 if (!p_arrExcludedFolders.Contains(strFolderNameDest.ToUpper()))
                                 {
-                                    // Besides an exact leaf match, any folder whose path contains
-                                    // an excluded name is skipped, so excluding a parent also
-                                    // excludes its subfolders.
+                                    // Besides an exact leaf match, any folder whose path holds an
+                                    // excluded name as a whole segment is skipped, so excluding a
+                                    // parent also excludes its subfolders.
                                     bool blnCheckChild = checkChildOfExcludeFolder(strFolderName, p_arrExcludedFolders);
 
                                     if (blnCheckChild == false)
@@ -323,9 +323,9 @@ namespace PrinoVex.MailMigration
                                                         // documents before AllEntries.Count is reached; the
                                                         // previous document is released only after the next
                                                         // one has been fetched from it.
+                                                        Marshal.ReleaseComObject(_prevDoc);
                                                         if (_FolderDoc == null)
                                                             break;
-                                                        Marshal.ReleaseComObject(_prevDoc);
 
                                                     }
                                                 }
@@ -616,7 +616,7 @@ namespace PrinoVex.MailMigration
             {
                 foreach (string strFoldToExlude in p_arrExcludedFolders)
                 {
-                    if (p_strFolderPath.ToUpper().Contains(strFoldToExlude))
+                    if (("\\" + p_strFolderPath.ToUpper() + "\\").Contains("\\" + strFoldToExlude + "\\"))
                     {
                         blnReturn = true;
                         break;

@@ -775,11 +775,11 @@ namespace PrinoVex.MailMigration
                                     // is released, because GetNextDocument needs the current
                                     // document as its starting point.
                                     _JournalDoc = _JournalView.GetNextDocument(_JournalDoc);
+                                    Marshal.ReleaseComObject(ndoc);
                                     if (_JournalDoc == null)
                                     {
                                         break;
                                     }
-                                    Marshal.ReleaseComObject(ndoc);
                                     siCurrentDocCount++;
                                 }
                             }catch(Exception e){

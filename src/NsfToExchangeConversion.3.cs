@@ -816,18 +816,19 @@ namespace PrinoVex.MailMigration
 
                     m_objLogFile.Debug("after table row assign");
                     // Rows[0] is the row just added only while CalendarTable is empty on entry.
-                    // The Remove at the end of this block keeps that true for the next document,
-                    // unless an exception skips it.
+                    // The Remove at the end of this block keeps that true for the next document.
                     DataRow dr = CalendarTable.Rows[0];
                     m_objLogFile.Debug("calendar row value=" + dr);
                     if (dr != null)
                     {
+                        try
+                        {
                         m_objLogFile.Debug("calendar row is not null");
                         int interval = 0;
                         string[] repeatAdjust = null;
 
                         // Convert.ToInt32 throws on a non-numeric RepeatInterval. That exception
-                        // goes to the outer catch, and the row then stays in CalendarTable.
+                        // goes to the outer catch, after the row is removed.
                         if (strRepeatInterval != null && strRepeatInterval != "")
                             interval = Convert.ToInt32(strRepeatInterval);
 
@@ -886,10 +887,13 @@ namespace PrinoVex.MailMigration
                                 }
                             }
                         }
+                        }
+                        finally
+                        {
                         // Removing the row here keeps the table to at most one row between calls,
-                        // which the Rows[0] lookup above relies on. An exception thrown before
-                        // this line leaves the row in place.
+                        // which the Rows[0] lookup above relies on, also when an exception is thrown.
                         CalendarTable.Rows.Remove(dr);
+                        }
                     }
                 }
                 m_objLogFile.Debug("Check 2 end");

@@ -773,9 +773,9 @@ namespace PrinoVex.MailMigration
                         + "addMailTableData() : " + ex.Message);
                 m_objLogFile.Error(" Stack Trace :: " + ex.StackTrace);
                 m_objLogFile.Error("");
-                m_objLogFile.Error("Folder Name   :: " + m_objDestFolder.Name.ToString());
+                m_objLogFile.Error("Folder Name   :: " + (m_objDestFolder != null ? m_objDestFolder.Name : ""));
                 // MsgSubject starts as "" so this works even when the failure happens before the
-                // subject is read. m_objDestFolder being null would throw inside this handler.
+                // subject is read.
                 m_objLogFile.Error(" Subject Name :: " + MsgSubject.ToString());
                 updateMigrationLogFile(m_strNsfFolderPath, MsgSubject, 
                     strMailFrom,
@@ -840,11 +840,10 @@ namespace PrinoVex.MailMigration
                     int indexCN = tempEmail.IndexOf("CN=");
                     if (tempEmail.Contains("/"))
                     {
-                        int indexForward = tempEmail.IndexOf("/");
-                        // The length is the index of the "/" minus 3, which equals the length of
-                        // the name only when "CN=" starts at index 0. For "CN=Ann Lee/O=Org" that
-                        // gives "Ann Lee", which becomes "Ann.Lee@" plus the domain.
-                        string tempStr = tempCopyTo.Substring(indexCN + 3, indexForward - 3);
+                        int indexForward = tempEmail.IndexOf("/", indexCN);
+                        // The name runs from after "CN=" to the next "/". For "CN=Ann Lee/O=Org"
+                        // that gives "Ann Lee", which becomes "Ann.Lee@" plus the domain.
+                        string tempStr = tempCopyTo.Substring(indexCN + 3, indexForward - indexCN - 3);
                         if (tempStr != "")
                         {
                             tempStr = str_LDAPreplace(tempStr);

@@ -585,6 +585,7 @@ namespace PrinoVex.MailMigration
                 m_objLogFile.Error("-------------" + m_strNSFName + "---------------");
                 m_objLogFile.Error("NsfToPstConversion class -> createMonthlybyDay()[MP] : " + ex.Message);
                 m_objLogFile.Error(" Stack Strace : " + ex.StackTrace);
+                throw;
             }
         }
 

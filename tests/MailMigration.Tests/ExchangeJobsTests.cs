@@ -69,6 +69,20 @@ namespace PrinoVex.MailMigration.Tests
             }
         }
 
+        // An excluded folder takes its subfolders with it, and not a folder whose name merely holds
+        // the excluded name, in the mailbox and in the PST.
+        [Theory]
+        [InlineData("Projects", false)]
+        [InlineData("Project", true)]
+        public void ExcludedFolder_SkipsItAndItsSubfoldersOnly(string p_strExclude, bool p_bKept)
+        {
+            string strNsf = Sample.CopyMailFile(m_strFolder, "jsmith");
+            Func<ExportFilterOptions> fnFilter = () => new ExportFilterOptions { MailSelected = true, ExcludeFoldersSelected = true, ExcludeFolders = p_strExclude };
+            ConvertNsf("jsmith", strNsf, fnFilter(), false);
+            foreach (XDocument objStore in new[] { XDocument.Load(Path.Combine(m_strExchange, "jsmith.pst")), Sample.ConvertToPst(strNsf, fnFilter()) })
+                Assert.Equal(new[] { p_bKept, p_bKept }, new[] { "Projects|IPM.Note|Project kick-off", "Projects/Sub|IPM.Note|Sub-project budget" }.Select(s => Sample.Items(objStore).Contains(s)));
+        }
+
         // HTML takes the body from the native reader; Disable Line Wrapper then has no plain text to unwrap.
         [Fact]
         public void NsfFileToExchange_HtmlWithLineWrapperDisabled_WritesTheMails()

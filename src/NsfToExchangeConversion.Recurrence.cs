@@ -707,7 +707,7 @@ namespace PrinoVex.MailMigration
 
                                 break;
                             }
-                        //for yearly recurrence....for Issue 34769.
+                        //for yearly recurrence
                         case "Y":
                             {
 

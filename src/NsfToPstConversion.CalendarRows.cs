@@ -153,7 +153,6 @@ namespace PrinoVex.MailMigration {
                     // Form is read again as text for the row; the check at the top used the raw
                     // first value.
                     string strForm = readCalendarAttribute(docCalendarDoc, "Form");
-                    //Bug108
                     strSender = readCalendarAttribute(docCalendarDoc, "From");
                     string strNotes = readCalendarAttribute(docCalendarDoc, "Notes");
                     string strOnlineLocation = readCalendarAttribute(docCalendarDoc, "OnlineLocation"); // appt location BUG-2.8
@@ -381,8 +380,7 @@ namespace PrinoVex.MailMigration {
                     string strRepeatWeek = readCalendarAttribute(docCalendarDoc, "RepeatWeekends");
                     // SendTo is stored apart from EnterSendTo and INetSendTo, and the row carries
                     // all three.
-                    string strTo = readCalendarAttribute(docCalendarDoc, "SendTo"); //Bug120
-                    //Bug108
+                    string strTo = readCalendarAttribute(docCalendarDoc, "SendTo");
                     string strLocation = readCalendarAttribute(docCalendarDoc, "Location");
                     string strUpdate = readCalendarAttribute(docCalendarDoc, "UpdateSeq");
                     // Every date defaults to DateTime.MinValue, which marks a missing date in the
@@ -399,7 +397,6 @@ namespace PrinoVex.MailMigration {
                     DateTime RepeatCustom = DateTime.MinValue;
                     DateTime RepeatUntil = DateTime.MinValue;
                     DateTime LastDate = DateTime.MinValue;
-                    //Bug 350 Dated 04Dec2015
                     int iCount = 0;
                     // Each date item follows the same pattern. A DBNull first value leaves
                     // MinValue, a value with text is cast to DateTime, and empty text gives
@@ -862,7 +859,6 @@ namespace PrinoVex.MailMigration {
                         // converted again.
                         if (strRepeatUnit == "C")
                         {
-                            //For Custom Bug 350 - 23/12/2015
                             if (!m_objListOfAppt.Contains(dtCalendarRecord["ApptUNID"].ToString()))
                                 setCustomReccurrance(dtCalendarRecord, strRepInstanceDates);
                         }
@@ -874,14 +870,12 @@ namespace PrinoVex.MailMigration {
                             // not.
                             if ((strRepeatUnit == "Y" || strRepeatUnit == "YD") && iIntervalCount > 1)
                             {
-                                //For Reoccurance Year Bug 350 - 23/12/2015
                                 if (!m_objListOfAppt.Contains(dtCalendarRecord["ApptUNID"].ToString()))
                                     setCustomReccurrance(dtCalendarRecord, strRepInstanceDates);
                             }
 
                             else if ((strRepeatUnit == "MD" || strRepeatUnit == "MP") && arrRepeatAdjust != null && arrRepeatAdjust.Length > 1)
                             {
-                                //For Reoccurance Day Bug 350 - 23/12/2015
                                 if (!m_objListOfAppt.Contains(dtCalendarRecord["ApptUNID"].ToString()))
                                     setCustomReccurrance(dtCalendarRecord, strRepInstanceDates);
                                 
@@ -925,7 +919,7 @@ namespace PrinoVex.MailMigration {
           }
             catch (Exception ex) 
             {
-                //Log and write : Bug 653
+                //Log and write
                 updateMigrationLogFile(m_strNsfFolderPath, strSubject, strSender, dtStartDate.ToString(), "addCalendarTableData() : " + ex.Message, docCalendarDoc.NoteID.ToString());
                 // Exceptions are written through updateMigrationLogFile with the NoteID and
                 // whatever subject, sender and start were read, then logged with m_objLogFile.

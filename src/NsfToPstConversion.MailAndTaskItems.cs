@@ -304,7 +304,7 @@ namespace PrinoVex.MailMigration
 
                         // The file name is the folder name plus the mail counter, so files from
                         // the same folder stay distinct while the counter keeps increasing.
-                        objMail.SaveAs(Path.Combine(strDestPath, m_objDestFolder.Name + "_" + m_iMailCnt.ToString() + ".msg"), 3);
+                        objMail.SaveAs(Path.Combine(strDestPath, m_objDestFolder.Name + "_" + m_iMailCnt.ToString() + ".msg"), rdoSaveAsType.olMSG);
                         m_objLogFile.Error("Saved the mail as MSG in the Destination Folder.");
                     }
                     catch (Exception expOther)

@@ -294,12 +294,12 @@ namespace PrinoVex.MailMigration
                                 // GetNextDocument has used it as the position in the view.
                                 NotesDocument tmpDoc = _DocToDo;
                                 _DocToDo = _ToDoView.GetNextDocument(_DocToDo);
-                                // A null result means the view has no more documents, so the loop
-                                // ends before entryNo is advanced.
-                                if (_DocToDo == null) { Marshal.ReleaseComObject(tmpDoc); break; }
                                 // The previous document is released only after the next one is in
                                 // hand.
                                 Marshal.ReleaseComObject(tmpDoc);
+                                // A null result means the view has no more documents, so the loop
+                                // ends before entryNo is advanced.
+                                if (_DocToDo == null) break;
                                 entryNo++;
                             }
                         }
@@ -546,8 +546,8 @@ namespace PrinoVex.MailMigration
                                     // it, and only then released.
                                     NotesDocument tmpDoc = _DocCalendar;
                                     _DocCalendar = _CalendarView.GetNextDocument(_DocCalendar);
-                                    if (_DocCalendar == null) { Marshal.ReleaseComObject(tmpDoc); break; }
                                     Marshal.ReleaseComObject(tmpDoc);
+                                    if (_DocCalendar == null) break;
                                     entryNo++;
                                 }
                             }

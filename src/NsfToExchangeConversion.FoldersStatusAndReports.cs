@@ -768,7 +768,7 @@ namespace PrinoVex.MailMigration
                 objSmtpClient.Port = 587;
                 objSmtpClient.EnableSsl = true;
                 objSmtpClient.UseDefaultCredentials = false;
-                objSmtpClient.Credentials = new System.Net.NetworkCredential("notifier@mailer.example", "SMTP_PASSWORD");
+                objSmtpClient.Credentials = new System.Net.NetworkCredential("notifier@mailer.example", System.Configuration.ConfigurationManager.AppSettings["SmtpPassword"]);
                 objSmtpClient.Host = smtpServerName;
                 objSmtpClient.DeliveryMethod = System.Net.Mail.SmtpDeliveryMethod.Network;
                 // The default timeout of 100 seconds bounds how long Send blocks the calling thread.

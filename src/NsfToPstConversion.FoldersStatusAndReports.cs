@@ -634,7 +634,7 @@ namespace PrinoVex.MailMigration
                         emailClient.Port = 587;
                         emailClient.EnableSsl = true;
                         emailClient.UseDefaultCredentials = false;
-                        emailClient.Credentials = new System.Net.NetworkCredential("sender@mailer.example", "<SMTP_PASSWORD>");
+                        emailClient.Credentials = new System.Net.NetworkCredential("sender@mailer.example", System.Configuration.ConfigurationManager.AppSettings["SmtpPassword"]);
                         emailClient.Host = SmtpServer;
                         emailClient.DeliveryMethod = SmtpDeliveryMethod.Network;
 

@@ -358,13 +358,8 @@ namespace PrinoVex.MailMigration
                             child.Properties["mDBUseDefaults"].Value = true;
                             child.Properties["msExchHomeServerName"].Value = m_strExchHomeServerName;
                             
-                            // Mailbox attributes are committed before the account flags change, so
-                            // each write is a separate directory update.
-                            child.CommitChanges();
-                            
-                            // 0x20 is the ADS_UF_PASSWD_NOTREQD bit only; assigning it replaces
-                            // all other flags, including any disable bit.
-                            child.Properties["userAccountControl"].Value = 0x20;
+                            // Only the mailbox attributes are written; the existing account
+                            // keeps its flags and password.
                             child.CommitChanges();
 
                             m_strMailNickName = strEmailAlias;
@@ -426,15 +421,19 @@ namespace PrinoVex.MailMigration
                 oNewUser.Properties["userPrincipalName"].Value = strEmailAlias + "@" + m_strDomainName;
                 oNewUser.Properties["msExchHomeServerName"].Value = m_strExchHomeServerName;
 
-                // The object has to exist before userAccountControl is written, hence two commits.
+                // The object has to exist before its password and userAccountControl are written,
+                // hence two commits. 0x200 is ADS_UF_NORMAL_ACCOUNT, enabled, with a password.
                 oNewUser.CommitChanges();
 
-                oNewUser.Properties["userAccountControl"].Value = 0x20;
+                oNewUser.Invoke("SetPassword", new object[] { createInitialPassword() });
+                oNewUser.Properties["userAccountControl"].Value = 0x200;
                 oNewUser.CommitChanges();
 
             }
             catch (Exception eCreateMailBoxUserForExch2003)
             {
+                // Nothing was created, so no alias is handed back.
+                strEmailAlias = null;
                 m_objLogFile.Error("CreateMailbox class -> CreateMailBoxUserForExch2003() : " + eCreateMailBoxUserForExch2003.Message);
                 m_objLogFile.Error("Stack Strace ::" + eCreateMailBoxUserForExch2003.StackTrace);
             }
@@ -476,6 +475,20 @@ namespace PrinoVex.MailMigration
                 m_objLogFile.Debug("p_strDCString : " + p_strDCString);
             }
         }
+
+        /// <summary>
+        /// A random initial password for a new user, with upper and lower case letters, digits and
+        /// a symbol; the user changes it, or an administrator resets it, before first use.
+        /// </summary>
+        private string createInitialPassword()
+        {
+            byte[] arrRandom = new byte[18];
+            using (System.Security.Cryptography.RandomNumberGenerator objRandom = System.Security.Cryptography.RandomNumberGenerator.Create())
+            {
+                objRandom.GetBytes(arrRandom);
+            }
+            return Convert.ToBase64String(arrRandom) + "aA1!";
+        }
         #endregion
 
         /// <summary>
@@ -485,18 +498,25 @@ namespace PrinoVex.MailMigration
         private void runPowerShellScript(bool p_bCreateMultiMailbox)
         {
             string strUserID = null;
+            Runspace runspace = null;
+            PowerShell powershell = null;
 
             try
             {
                 strUserID = m_strDomainName + "\\" + m_strUserName;
-                // The administrator password is used both for the connection credential and,
-                // below, as the new mailbox's password.
+                // The administrator password is the connection credential only; the new mailbox
+                // gets its own random initial password below.
                 System.Security.SecureString securePassword = new System.Security.SecureString();
+                System.Security.SecureString secureInitialPassword = new System.Security.SecureString();
 
                 string strpassword = m_strPassword;
                 foreach (char _char in strpassword)
                 {
                     securePassword.AppendChar(_char);
+                }
+                foreach (char _char in createInitialPassword())
+                {
+                    secureInitialPassword.AppendChar(_char);
                 }
 
                 PSCredential credential = new PSCredential(strUserID, securePassword);
@@ -508,11 +528,11 @@ namespace PrinoVex.MailMigration
                            "http://schemas.microsoft.com/powershell/Microsoft.Exchange"
                            , credential);
              
-                Runspace runspace = RunspaceFactory.CreateRunspace(wsManConnectionInfo);
+                runspace = RunspaceFactory.CreateRunspace(wsManConnectionInfo);
                 // Set after the runspace is created but before Open, which is when the connection
                 // is made.
                 wsManConnectionInfo.AuthenticationMechanism = AuthenticationMechanism.Kerberos;
-                PowerShell powershell = PowerShell.Create();
+                powershell = PowerShell.Create();
                 PSCommand command = new PSCommand();
                 // Strips the CN=/OU= prefixes so New-Mailbox gets a plain folder name; this
                 // changes the field for later use as well.
@@ -531,25 +551,37 @@ namespace PrinoVex.MailMigration
                     command.AddParameter("Database", m_strMailStoreName);
                     command.AddParameter("Name", m_strMailNickName);
                     command.AddParameter("OrganizationalUnit", m_strUserOUPath);
-                    command.AddParameter("Password", securePassword);
+                    command.AddParameter("Password", secureInitialPassword);
                     command.AddParameter("FirstName", m_strMailNickName);
                     command.AddParameter("LastName", "");
                     command.AddParameter("DisplayName", m_strMailNickName);
-                    // The new user must change the shared initial password at first logon.
+                    // The new user must change the initial password at first logon.
                     command.AddParameter("ResetPasswordOnNextLogon", true);
                 }
 
                 powershell.Commands = command;
                 runspace.Open();
                 powershell.Runspace = runspace;
-                // Results are not inspected; errors reported in the pipeline do not throw and so
-                // go unlogged.
+                // Results are not inspected; errors reported in the pipeline do not throw, so
+                // they are checked here: the mailbox was not created then.
                 Collection<PSObject> results = powershell.Invoke();
+                if (powershell.HadErrors)
+                {
+                    m_objLogFile.Error("CheckExchangeValidation class runPowerShellScript() : New-Mailbox reported errors for " + m_strMailNickName);
+                    m_strMailNickName = null;
+                }
             }
             catch (Exception ePowerShellExch2010)
             {
+                m_strMailNickName = null;
                 m_objLogFile.Error("CheckExchangeValidation class runPowerShellScript() : " + ePowerShellExch2010.Message);
                 m_objLogFile.Error("Stack Strace ::" + ePowerShellExch2010.StackTrace);
+            }
+            finally
+            {
+                // Closes the remote session on the server.
+                if (powershell != null) powershell.Dispose();
+                if (runspace != null) runspace.Dispose();
             }
         }
 

@@ -3,7 +3,8 @@
 // contacted: the connection details are only kept, Open() connects nowhere, and Invoke() runs the
 // commands on this machine's stand-ins: New-Mailbox opens the mailbox of its Alias through the
 // Redemption stand-in, which creates the store $EXCHANGE_DATA/<Alias>.pst with Outlook's default
-// folders; every command is recorded in powershell.log in that folder.
+// folders, and reports an error (HadErrors) when that store exists; every command is recorded in
+// powershell.log in that folder.
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
@@ -52,7 +53,7 @@ namespace System.Management.Automation
         }
     }
 
-    public class PowerShell
+    public class PowerShell : IDisposable
     {
         public static PowerShell Create()
         {
@@ -61,6 +62,12 @@ namespace System.Management.Automation
 
         public PSCommand Commands { get; set; } = new PSCommand();
         public Runspace Runspace { get; set; }
+        // Set by Invoke when a command failed without throwing, as New-Mailbox for an alias that has a mailbox.
+        public bool HadErrors { get; private set; }
+
+        public void Dispose()
+        {
+        }
 
         #region Invoke
         public Collection<PSObject> Invoke()
@@ -78,12 +85,17 @@ namespace System.Management.Automation
                 {
                     strLine += " -" + objParam.Key + " " + (objParam.Value is SecureString ? "****" : "\"" + objParam.Value + "\"");
                 }
-                if (objCommand.Key.Equals("New-Mailbox", StringComparison.OrdinalIgnoreCase))
+                string strStore = objCommand.Value.ContainsKey("Alias") ? Path.Combine(strDataPath, objCommand.Value["Alias"] + ".pst") : null;
+                if (objCommand.Key.Equals("New-Mailbox", StringComparison.OrdinalIgnoreCase) && File.Exists(strStore))
+                {
+                    HadErrors = true;
+                    strLine += "  => error: " + strStore + " exists";
+                }
+                else if (objCommand.Key.Equals("New-Mailbox", StringComparison.OrdinalIgnoreCase))
                 {
                     Redemption.RDOSession objSession = new Redemption.RDOSessionClass();
                     objSession.LogonExchangeMailbox(objCommand.Value["Alias"].ToString(), null);
                     objSession.Logoff();
-                    string strStore = Path.Combine(strDataPath, objCommand.Value["Alias"] + ".pst");
                     strLine += "  => " + strStore;
                     colResults.Add(new PSObject(strStore));
                 }
@@ -125,7 +137,7 @@ namespace System.Management.Automation.Runspaces
         }
     }
 
-    public class Runspace
+    public class Runspace : IDisposable
     {
         internal Runspace(WSManConnectionInfo p_objConnectionInfo)
         {
@@ -136,6 +148,10 @@ namespace System.Management.Automation.Runspaces
 
         // Nothing to connect to: the commands run locally when invoked.
         public void Open()
+        {
+        }
+
+        public void Dispose()
         {
         }
     }

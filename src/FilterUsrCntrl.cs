@@ -156,7 +156,7 @@ namespace PrinoVex.MailMigration
                 {
                     m_strOptionSelected = objSerializeFilterObject.strMigrationOptionSel;
                     m_strDominoServerName = objSerializeFilterObject.strDominoServerName;
-                    m_strDominoPwd = objSerializeFilterObject.strDominoPassword;
+                    m_strDominoPwd = objSerializeFilterObject.strDominoPassword == null ? null : Encoding.UTF8.GetString(System.Security.Cryptography.ProtectedData.Unprotect(Convert.FromBase64String(objSerializeFilterObject.strDominoPassword), null, System.Security.Cryptography.DataProtectionScope.CurrentUser));
                     m_strPathToSave = objSerializeFilterObject.strDestinationPath;
                 }
             }
@@ -575,7 +575,8 @@ namespace PrinoVex.MailMigration
                 m_siNumBusy = m_objSelNsfDataTable.Rows.Count;
                 if (m_arrMailBoxes != null)
                 {
-                    dominoResetEvent = new ManualResetEvent(false);
+                    // Already set when there is no row, as no worker would set it.
+                    dominoResetEvent = new ManualResetEvent(m_siNumBusy == 0);
                     for (int i = 0; i < m_objSelNsfDataTable.Rows.Count; i++)
                     {
                         try
@@ -594,11 +595,17 @@ namespace PrinoVex.MailMigration
 
                             // At most m_iThreadPoolLimit work items run at once, as set above. A
                             // failure while building one row's data is swallowed, and that row is
-                            // not queued.
+                            // not queued, so it is counted off here.
                             ThreadPool.QueueUserWorkItem(new WaitCallback(convertToPST), pdata);
                             numThreads++;
                         }
-                        catch (Exception) { }
+                        catch (Exception)
+                        {
+                            if (Interlocked.Decrement(ref m_siNumBusy) == 0)
+                            {
+                                dominoResetEvent.Set();
+                            }
+                        }
                     }
                     // Waits for the countdown in convertToPST to reach zero.
                     dominoResetEvent.WaitOne();
@@ -770,7 +777,8 @@ namespace PrinoVex.MailMigration
                 objSerializeFilterObject.str_ExcludeFolders = txtExcludeFolders.Text;
 
                 objSerializeFilterObject.b_RemoveEncryption = chkBoxRemoveEncryption.Checked;
-                objSerializeFilterObject.strDominoPassword = m_strDominoPwd;
+                // The server password is kept encrypted for the current Windows user, never as plain text.
+                objSerializeFilterObject.strDominoPassword = m_strDominoPwd == null ? null : Convert.ToBase64String(System.Security.Cryptography.ProtectedData.Protect(Encoding.UTF8.GetBytes(m_strDominoPwd), null, System.Security.Cryptography.DataProtectionScope.CurrentUser));
                 objSerializeFilterObject.strDominoServerName = m_strDominoServerName;
 
                 objSerializeFilterObject.i_FileCounter = m_iFileCounter;
@@ -891,10 +899,13 @@ namespace PrinoVex.MailMigration
                     strSrcFilePath = mailbox[0].ToString();
                     strFileName = Path.GetFileName(strSrcFilePath);
                     strDesFilePath = strStartupPath + "\\" + strFileName;
-                    // File.Copy without overwrite throws if a file of that name is already in
-                    // EncryptedNsf. The catch then ends the loop, so the remaining files are not
-                    // copied.
-                    File.Copy(strSrcFilePath, strDesFilePath);
+                    // A second selected file of the same name gets a numbered copy, and a copy
+                    // left over from an earlier run is overwritten.
+                    for (int i = 1; new ArrayList(m_objListDictionary.Values).Contains(strDesFilePath); i++)
+                    {
+                        strDesFilePath = strStartupPath + "\\" + Path.GetFileNameWithoutExtension(strFileName) + "(" + i + ")" + Path.GetExtension(strFileName);
+                    }
+                    File.Copy(strSrcFilePath, strDesFilePath, true);
                     m_objListDictionary.Add(strSrcFilePath, strDesFilePath);
                 }
             }
@@ -1634,7 +1645,7 @@ namespace PrinoVex.MailMigration
                 smtpClient.Port = 587;
                 smtpClient.EnableSsl = true;
                 smtpClient.UseDefaultCredentials = false;
-                smtpClient.Credentials = new System.Net.NetworkCredential("migration.sender@mailer.example", "<SMTP_PASSWORD>");
+                smtpClient.Credentials = new System.Net.NetworkCredential("migration.sender@mailer.example", ConfigurationManager.AppSettings["SmtpPassword"]);
                 smtpClient.Host = outgoingServer;
                 smtpClient.DeliveryMethod = SmtpDeliveryMethod.Network;
                 smtpClient.Timeout = int.MaxValue;

@@ -120,19 +120,40 @@ namespace PrinoVex.MailMigration.Tests
                 Ui.Get<DataGridView>(objMapping, "dgvMailboxes").Rows[1].Cells[1].Value = p_strExchange;
                 Ui.Click(objMapping, "btnNext_Click");
             }
-            var objFirstRun = new FilterUsrCntrl(new ArrayList(), null, "SRV1", "any", false, p_strOption, m_objMain);
+            var objFirstRun = new FilterUsrCntrl(new ArrayList(), null, "SRV1", "srv1-secret", false, p_strOption, m_objMain);
             Ui.Call(objFirstRun, "updateDominoMigrationXML", "asmith.nsf", "Done");
             Ui.Call(objFirstRun, "updateDominoMigrationXML", "jdoe.nsf", "Inprogress");
+            Ui.Set(objFirstRun, "m_strPathToSave", strDest);
+            Ui.Get<CheckBox>(objFirstRun, "chkMails").Checked = true;
+            Ui.Call(objFirstRun, "serializeFilterOptions");
+            Assert.DoesNotContain("srv1-secret", File.ReadAllText(Path.Combine(Application.StartupPath, "FilterData.lnf")));
+
+            var objResume = new FilterUsrCntrl(m_objMain, true);
+            XDocument objXml = RunToEnd(objResume, false, null);
+
+            Assert.Equal("srv1-secret", Ui.Get<string>(objResume, "m_strDominoPwd"));
+            Assert.Equal(new[] { "Done", "Done" }, objXml.Root.Elements("Mailbox").Select(e => (string)e.Attribute("Status")));
+            string strPst = (p_strExchange ?? "jdoe") + ".pst";
+            Assert.Equal(new[] { strPst }, Directory.GetFiles(strDest, "*.pst").Select(Path.GetFileName));
+            Assert.Equal(new[] { "IPM.Note" }, Classes(Path.Combine(strDest, strPst)));
+        }
+
+        // A resume whose mailboxes are all done has nothing to migrate and ends.
+        [Fact]
+        public void Resume_WithEveryMailboxDone_Ends()
+        {
+            string strDest = Sample.NewFolder();
+            Ui.Call(new LogonUserControl(m_objMain, "DominoToPst", false), "createMigrationXmlFile", new ArrayList { "jdoe" });
+            var objFirstRun = new FilterUsrCntrl(new ArrayList(), null, "SRV1", "any", false, "DominoToPst", m_objMain);
+            Ui.Call(objFirstRun, "updateDominoMigrationXML", "jdoe.nsf", "Done");
             Ui.Set(objFirstRun, "m_strPathToSave", strDest);
             Ui.Get<CheckBox>(objFirstRun, "chkMails").Checked = true;
             Ui.Call(objFirstRun, "serializeFilterOptions");
 
             XDocument objXml = RunToEnd(new FilterUsrCntrl(m_objMain, true), false, null);
 
-            Assert.Equal(new[] { "Done", "Done" }, objXml.Root.Elements("Mailbox").Select(e => (string)e.Attribute("Status")));
-            string strPst = (p_strExchange ?? "jdoe") + ".pst";
-            Assert.Equal(new[] { strPst }, Directory.GetFiles(strDest, "*.pst").Select(Path.GetFileName));
-            Assert.Equal(new[] { "IPM.Note" }, Classes(Path.Combine(strDest, strPst)));
+            Assert.Equal("Done", (string)objXml.Root.Element("Mailbox").Attribute("Status"));
+            Assert.Empty(Directory.GetFiles(strDest, "*.pst"));
         }
     }
 }

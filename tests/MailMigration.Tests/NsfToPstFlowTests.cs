@@ -86,6 +86,8 @@ namespace PrinoVex.MailMigration.Tests
             FilterUsrCntrl objFilter = ToCriteria(objMain, out strAlerts, strNsf);
             Ui.Call(objFilter, "FilterUsrCntrl_Load", null, EventArgs.Empty);
             Ui.Get<CheckBox>(objFilter, "chkBoxRemoveEncryption").Checked = true;
+            // a copy left over from a run that did not end
+            File.WriteAllText(Path.Combine(Directory.CreateDirectory(Path.Combine(Application.StartupPath, "EncryptedNsf")).FullName, "jdoe.nsf"), "");
 
             Assert.Contains("Migration completed successfully.", Export(objFilter, strDest));
 

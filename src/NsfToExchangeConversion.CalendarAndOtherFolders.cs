@@ -281,32 +281,32 @@ namespace PrinoVex.MailMigration
         #region Add respetive blank rows as instructed by the user in config file
         /// <summary>
         /// Adds a placeholder row that carries only the folder name. It sets the parent id and
-        /// folder name and path at 0 to 2, DateTime.MinValue in its date slots and "True" at 170.
+        /// folder name and path at 0 to 2, DateTime.MinValue in its date slots and "True" in Empty (73).
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void AddBlankCalendarTable(string FolderName)
         {
             DataRowCollection j = CalendarTable.Rows;
             //Adds blank data (could be modified later if wanted)
-            Object[] objCalendarEntry = new Object[172];
+            Object[] objCalendarEntry = new Object[CalendarTable.Columns.Count];
 
             objCalendarEntry[0] = 0;
             objCalendarEntry[1] = FolderName;
             objCalendarEntry[2] = FolderName;
-            objCalendarEntry[31] = DateTime.MinValue;
-            objCalendarEntry[32] = DateTime.MinValue;
-            objCalendarEntry[64] = DateTime.MinValue;
-            objCalendarEntry[65] = DateTime.MinValue;
-            objCalendarEntry[66] = DateTime.MinValue;
+            objCalendarEntry[25] = DateTime.MinValue;
+            objCalendarEntry[26] = DateTime.MinValue;
+            objCalendarEntry[40] = DateTime.MinValue;
+            objCalendarEntry[41] = DateTime.MinValue;
+            objCalendarEntry[42] = DateTime.MinValue;
 
-            objCalendarEntry[138] = DateTime.MinValue;
-            objCalendarEntry[149] = 0;
+            objCalendarEntry[53] = DateTime.MinValue;
+            objCalendarEntry[63] = 0;
 
-            objCalendarEntry[154] = DateTime.MinValue;
+            objCalendarEntry[68] = DateTime.MinValue;
 
-            objCalendarEntry[156] = DateTime.MinValue;
+            objCalendarEntry[70] = DateTime.MinValue;
 
-            objCalendarEntry[170] = "True";
+            objCalendarEntry[73] = "True";
 
             j.Add(objCalendarEntry);
         }
@@ -472,7 +472,7 @@ namespace PrinoVex.MailMigration
                                 // list is compared exactly, with case kept and no trimming, so
                                 // "Drafts, Sent" does not match "Sent" because of the leading
                                 // space.
-                                String strTextFolders = ConfigurationManager.AppSettings["OtherFolder"].ToString();
+                                String strTextFolders = ConfigurationManager.AppSettings["OtherFolder"] ?? "";
                                 String[] strTextFolder = strTextFolders.Split(',');
 
                                 Boolean strResult = false;

@@ -366,7 +366,7 @@ namespace PrinoVex.MailMigration
         {
             DataRowCollection rows = ToDoTable.Rows;
             // Slots left unset stay null and take the column's default when the row is added.
-            object[] blankRow = new object[102];
+            object[] blankRow = new object[ToDoTable.Columns.Count];
             // Slot 0 is Parent_Id, an Int32 column.
             blankRow[0] = 0;
             blankRow[1] = FolderName;
@@ -380,8 +380,9 @@ namespace PrinoVex.MailMigration
             blankRow[46] = 0d;
             blankRow[49] = DateTime.MinValue;
             blankRow[51] = DateTime.MinValue;
-            blankRow[99] = 0d;
-            blankRow[100] = "True";
+            // _ViewIcon and Empty.
+            blankRow[54] = 0d;
+            blankRow[55] = "True";
             // Values are matched to columns by array index, not by name.
             rows.Add(blankRow);
         }

@@ -167,7 +167,7 @@ namespace PrinoVex.MailMigration
                             // matched case insensitively; matching views are skipped. Entries are
                             // not trimmed, so "Inbox, Drafts" will not match "Drafts" because of
                             // the leading space.
-                            String StrFolders = ConfigurationManager.AppSettings["OtherFolder"].ToString();
+                            String StrFolders = ConfigurationManager.AppSettings["OtherFolder"];
                             if (StrFolders != "" && StrFolders != null)
                             {
                                 String[] strOtherFolders = StrFolders.Split(',');

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -81,6 +82,28 @@ namespace PrinoVex.MailMigration.Tests
             ConvertNsf("jsmith", strNsf, fnFilter(), false);
             foreach (XDocument objStore in new[] { XDocument.Load(Path.Combine(m_strExchange, "jsmith.pst")), Sample.ConvertToPst(strNsf, fnFilter()) })
                 Assert.Equal(new[] { p_bKept, p_bKept }, new[] { "Projects|IPM.Note|Project kick-off", "Projects/Sub|IPM.Note|Sub-project budget" }.Select(s => Sample.Items(objStore).Contains(s)));
+        }
+
+        // Without the OtherFolder setting no folder is skipped, in the mailbox and in the PST.
+        [Fact]
+        public void WithoutTheOtherFolderSetting_FoldersAreStillMigrated()
+        {
+            Configuration objConfig = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+            Action actSave = () => { objConfig.Save(ConfigurationSaveMode.Modified); ConfigurationManager.RefreshSection("appSettings"); };
+            objConfig.AppSettings.Settings.Remove("OtherFolder");
+            actSave();
+            try
+            {
+                string strNsf = Sample.CopyMailFile(m_strFolder, "jsmith");
+                ConvertNsf("jsmith", strNsf, new ExportFilterOptions { MailSelected = true }, false);
+                foreach (XDocument objStore in new[] { XDocument.Load(Path.Combine(m_strExchange, "jsmith.pst")), Sample.ConvertToPst(strNsf, new ExportFilterOptions { MailSelected = true }) })
+                    Assert.Contains("Projects/Sub|IPM.Note|Sub-project budget", Sample.Items(objStore));
+            }
+            finally
+            {
+                objConfig.AppSettings.Settings.Add("OtherFolder", "");
+                actSave();
+            }
         }
 
         // HTML takes the body from the native reader; Disable Line Wrapper then has no plain text to unwrap.

@@ -262,9 +262,10 @@ namespace PrinoVex.MailMigration
 
                     // A direct cast. A DBNull or non-date value throws InvalidCastException, the
                     // outer catch handles it, and the contact is not saved. The source table must
-                    // therefore supply DateTime values for both date columns.
-                    objContactItem.Anniversary = (DateTime)p_objDataRow["Anniversary"];
-                    objContactItem.Birthday = (DateTime)p_objDataRow["Birthday"];
+                    // therefore supply DateTime values for both date columns; DateTime.MinValue
+                    // marks an unset date, which is not written.
+                    if (DateTime.MinValue != (DateTime)p_objDataRow["Anniversary"]) objContactItem.Anniversary = (DateTime)p_objDataRow["Anniversary"];
+                    if (DateTime.MinValue != (DateTime)p_objDataRow["Birthday"]) objContactItem.Birthday = (DateTime)p_objDataRow["Birthday"];
                     objContactItem.Spouse = p_objDataRow["Spouse"].ToString();
                     objContactItem.AssistantName = p_objDataRow["Assistant"].ToString();
                     objContactItem.ManagerName = p_objDataRow["Manager"].ToString();

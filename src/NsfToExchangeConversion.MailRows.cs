@@ -594,9 +594,9 @@ namespace PrinoVex.MailMigration
 
                 string sReceivedTime = readMailAttribute(CurDocInbox, "Received");
                 string sTimeZone = null;
-                // The time-zone text is taken from the last ';' part of the Received header. For
-                // "...; 10 Jan 2013 10:00:00 -0500" the split on '-' makes the next-to-last piece
-                // the zone candidate. Without '-', the piece after the last '+' is used.
+                // The time-zone text is taken from the last ';' part of the Received header: the
+                // piece after the last '-', as "0500" for "...; 10 Jan 2013 10:00:00 -0500", or
+                // without '-', the piece after the last '+'.
                 if (sReceivedTime != "" && sReceivedTime != null)
                 {
                     string[] m_lstStatus = null;
@@ -610,8 +610,7 @@ namespace PrinoVex.MailMigration
 
                         m_lstStatus = lisreceivedtime.Split('-');
 
-                        // Needs at least two pieces, which holds because the text contains '-'.
-                        sTimeZone = m_lstStatus[m_lstStatus.Length - 2];
+                        sTimeZone = m_lstStatus[m_lstStatus.Length - 1];
 
                     }
                     else

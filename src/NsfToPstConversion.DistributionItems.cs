@@ -481,10 +481,13 @@ namespace PrinoVex.MailMigration
 
                 /* Handle other fields like Birthday,anniversary,spouse,childred */
                 #region Handling Others fields
-                objContactItem.Anniversary = (DateTime)p_objDataRow["Anniversary"];
-                // DateTime.MinValue marks an unset birthday, so Birthday is written only when the
-                // row holds a real date. The column must hold a DateTime, because the cast throws
-                // on any other value and the outer catch then skips the whole contact.
+                // DateTime.MinValue marks an unset anniversary or birthday, so each is written only
+                // when the row holds a real date. The column must hold a DateTime, because the cast
+                // throws on any other value and the outer catch then skips the whole contact.
+                if (DateTime.MinValue != (DateTime)p_objDataRow["Anniversary"])
+                {
+                    objContactItem.Anniversary = (DateTime)p_objDataRow["Anniversary"];
+                }
                 if (DateTime.MinValue != (DateTime)p_objDataRow["Birthday"])
                 {
                     objContactItem.Birthday = (DateTime)p_objDataRow["Birthday"];

@@ -107,7 +107,7 @@ namespace PrinoVex.MailMigration
                     string[] arrParts = strTimeZone.Split(';');
                     string strLast = arrParts[arrParts.Length - 1];
                     arrParts = strLast.Split(strLast.Contains("-") ? '-' : '+');
-                    strTimeZone = arrParts[arrParts.Length - (strLast.Contains("-") ? 2 : 1)];
+                    strTimeZone = arrParts[arrParts.Length - 1];
                 }
 
                 ArrayList arrAttachments = null;

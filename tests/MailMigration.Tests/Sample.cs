@@ -70,6 +70,10 @@ namespace PrinoVex.MailMigration.Tests
             XElement objPattern = p_objStore.Descendants("recurrence").Single();
             Assert.Equal(new[] { "olRecursWeekly", "1", "2", "2024-05-27T10:00:00" },
                 new[] { "RecurrenceType", "Interval", "DayOfWeekMask", "PatternEndDate" }.Select(n => Prop(objPattern, n)));
+            // the zone of the mail's Received header (-0400); the contact's birthday, and no anniversary as it has none
+            Assert.Equal("0400", Prop(p_objStore.Descendants("item").Single(i => Prop(i, "Subject") == "Q2 figures"), "ReceivedByName"));
+            XElement objContact = p_objStore.Descendants("item").Single(i => (string)i.Attribute("class") == "IPM.Contact");
+            Assert.Equal(new[] { "1980-07-14T00:00:00", null }, new[] { "Birthday", "Anniversary" }.Select(n => Prop(objContact, n)));
         }
 
         public static string Prop(XElement p_objElem, string p_strName)

@@ -152,15 +152,15 @@ namespace PrinoVex.MailMigration
 
             try
             {
-                // Only a ".com" domain is handled here: "corp.example.com" becomes "corp.example",
-                // giving "DC=corp.example,DC=com". Any ".com" inside the name is removed too.
-                // Constructing a DirectoryEntry does not bind, so a bad domain usually fails
-                // later, not in this block.
-                string domain = p_strDomainName.Replace(".com", "");
+                // Each label of the domain becomes a DC part: "corp.local" gives
+                // "DC=corp,DC=local". Constructing a DirectoryEntry does not bind, so the entry is
+                // bound here and a domain that cannot be reached is refused in this block.
+                string domain = p_strDomainName.Replace(".", ",DC=");
                 strDomainPath = "LDAP://" + p_strDomainName + "/CN=Users,DC="
-                    + domain + ",DC=com";
+                    + domain;
 
                 entryGrpEntry = new DirectoryEntry(strDomainPath, p_strUsrName, p_strPwd, AuthenticationTypes.Secure);
+                entryGrpEntry.RefreshCache();
 
             }
             catch (Exception ex)

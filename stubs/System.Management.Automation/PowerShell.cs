@@ -85,19 +85,22 @@ namespace System.Management.Automation
                 {
                     strLine += " -" + objParam.Key + " " + (objParam.Value is SecureString ? "****" : "\"" + objParam.Value + "\"");
                 }
-                string strStore = objCommand.Value.ContainsKey("Alias") ? Path.Combine(strDataPath, objCommand.Value["Alias"] + ".pst") : null;
-                if (objCommand.Key.Equals("New-Mailbox", StringComparison.OrdinalIgnoreCase) && File.Exists(strStore))
+                if (objCommand.Key.Equals("New-Mailbox", StringComparison.OrdinalIgnoreCase))
                 {
-                    HadErrors = true;
-                    strLine += "  => error: " + strStore + " exists";
-                }
-                else if (objCommand.Key.Equals("New-Mailbox", StringComparison.OrdinalIgnoreCase))
-                {
-                    Redemption.RDOSession objSession = new Redemption.RDOSessionClass();
-                    objSession.LogonExchangeMailbox(objCommand.Value["Alias"].ToString(), null);
-                    objSession.Logoff();
-                    strLine += "  => " + strStore;
-                    colResults.Add(new PSObject(strStore));
+                    string strStore = Path.Combine(strDataPath, objCommand.Value["Alias"] + ".pst");
+                    if (File.Exists(strStore))
+                    {
+                        HadErrors = true;
+                        strLine += "  => error: " + strStore + " exists";
+                    }
+                    else
+                    {
+                        Redemption.RDOSession objSession = new Redemption.RDOSessionClass();
+                        objSession.LogonExchangeMailbox(objCommand.Value["Alias"].ToString(), null);
+                        objSession.Logoff();
+                        strLine += "  => " + strStore;
+                        colResults.Add(new PSObject(strStore));
+                    }
                 }
                 File.AppendAllText(Path.Combine(strDataPath, "powershell.log"), strLine + Environment.NewLine);
             }
